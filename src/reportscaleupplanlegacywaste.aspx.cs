@@ -489,9 +489,9 @@ namespace sybevan
                             ws.Cells[intRow, 6].Value = double.Parse(dtExelData.Rows[i][42].ToString());
                             ws.Cells[intRow, 7].Value = double.Parse(dtExelData.Rows[i][41].ToString());
                             ws.Cells[intRow, 8].Value = double.Parse(dtExelData.Rows[i][43].ToString());
-                            ws.Cells[intRow, 9].Value = clsContant.convertDate(dtExelData.Rows[i][44].ToString());
-                            ws.Cells[intRow, 10].Value = clsContant.convertDate(dtExelData.Rows[i][45].ToString());
-                            ws.Cells[intRow, 11].Value = clsContant.convertDate(dtExelData.Rows[i][47].ToString());
+                            ws.Cells[intRow, 9].Value = clsContant.convertDate2(dtExelData.Rows[i][44].ToString());
+                            ws.Cells[intRow, 10].Value = clsContant.convertDate2(dtExelData.Rows[i][45].ToString());
+                            ws.Cells[intRow, 11].Value = clsContant.convertDate2(dtExelData.Rows[i][47].ToString());
 
 
                             // Here intRow is still on the single data row, so the range covers one

@@ -197,7 +197,7 @@ namespace sybevan
             }
 
 
-            dt = objDataTransaction.SelectDataTableLong(strQry);
+            dt = objDataTransaction.SelectDataTable(strQry);
             // Excel is produced only when rows exist. An empty result leaves the page as it is,
             // with no message.
             if (dt.Rows.Count > 0)

@@ -1,0 +1,34 @@
+using Xunit;
+
+namespace SiteTests
+{
+    public class LoginTests
+    {
+        [Fact]
+        public void PageOpenedWithoutLoginLandsOnLogin()
+        {
+            var site = new Site();
+            site.Get("freshwaste_plantmaster.aspx");
+            Assert.EndsWith("/Account/Login.aspx", site.Url.AbsolutePath);
+        }
+
+        [Fact]
+        public void AdministratorLandsOnDashboardWithName()
+        {
+            var site = Site.Login("admin", "admin@123");
+            Assert.EndsWith("/dashboard2.aspx", site.Url.AbsolutePath);
+            Assert.Contains("<span id=\"lblUser\">Administrator</span>", site.Html);
+        }
+
+        [Theory]
+        [InlineData("admin", "wrong", "Invalid user id or password")]
+        [InlineData("", "admin@123", "Enter the user id and the password")]
+        public void RefusedLoginShowsMessageAndStaysLoggedOut(string user, string password, string message)
+        {
+            var site = Site.Login(user, password);
+            Assert.Contains(message, site.Html);
+            site.Get("dashboard2.aspx");
+            Assert.DoesNotContain("<span id=\"lblUser\">", site.Html);
+        }
+    }
+}
