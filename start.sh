@@ -30,7 +30,7 @@ mysql -u root < db/schema.sql
 mkdir -p "$RUN/zoneinfo"
 ln -sfn /usr/share/zoneinfo/Asia/Kolkata "$RUN/zoneinfo/India Standard Time"
 
-pkill -f "fastcgi-mono-server4.exe.*127.0.0.1:$FCGI_PORT" || true
+pkill -f "fastcgi-mono-server4.exe.*127.0.0.1:$FCGI_PORT" && sleep 2 || true
 TZDIR="$RUN/zoneinfo" MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" \
     /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/fastcgi.log" 2>&1 &
 
