@@ -66,7 +66,7 @@ namespace SiteTests
             var response = client.Send(request);
             Url = response.RequestMessage.RequestUri;
             Body = response.Content.ReadAsByteArrayAsync().Result;
-            Disposition = response.Content.Headers.ContentDisposition?.ToString() ?? string.Join("", response.Headers.TryGetValues("content-disposition", out var d) ? d : new string[0]);
+            Disposition = response.Content.Headers.NonValidated.TryGetValues("Content-Disposition", out var d) ? d.ToString() : "";
             Html = System.Text.Encoding.UTF8.GetString(Body);
             return Html;
         }
