@@ -1018,7 +1018,7 @@ namespace sybevan
                         // Column 2 of the master row is used as the ULB name and column 3 as the
                         // dumpsite name; the detail rows are matched on both and summed, grouped
                         // by dumpsite.
-                        DataTable dtbl = objDataTransaction.SelectDataTable("select dumpsite_name,sum(qnty_prcd_ontheday_inert),sum(qnty_disposd_ontheday_inert),sum(qnty_disposd_ontheday_goodearth),sum(qnty_disposd_ontheday_rdf) from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSqlValue(dtExelData.Rows[k][2].ToString()) + "' and dumpsite_name='" + EscapeSqlValue(dtExelData.Rows[k][3].ToString()) + "' group by dumpsite_name");
+                        DataTable dtbl = objDataTransaction.SelectDataTable("select dumpsite_name,sum(qnty_prcd_ontheday_inert),sum(qnty_disposd_ontheday_inert),sum(qnty_disposd_ontheday_goodearth),sum(qnty_disposd_ontheday_rdf),sum(qnty_disposd_ontheday_moisture),sum(qnty_disposd_ontheday_total) from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSqlValue(dtExelData.Rows[k][2].ToString()) + "' and dumpsite_name='" + EscapeSqlValue(dtExelData.Rows[k][3].ToString()) + "' group by dumpsite_name");
 
                         // With no matching detail rows every summed quantity stays 0, and the
                         // processed total is the master value alone.
@@ -1045,9 +1045,6 @@ namespace sybevan
                             {
                                 dblrdf += Double.Parse(dtbl.Rows[0][4].ToString());
                             }
-                            // The detail query selects five columns, so indexes 5 and 6 do not
-                            // exist and these guards keep moisture content and total disposed at
-                            // 0.
                             if (dtbl.Columns.Count > 5 && dtbl.Rows[0][5] != DBNull.Value)
                             {
                                 dbltotalMoistureContant += Double.Parse(dtbl.Rows[0][5].ToString());
@@ -1085,14 +1082,13 @@ namespace sybevan
 
                         HtmlTableRow hTR1 = new HtmlTableRow();
 
-                        // Cells are added only for non-null values, so a null field drops the cell
-                        // and shifts every later value one column left under the wrong heading.
                         if (dtExelData.Rows[k][2] != DBNull.Value)
                         {
                             HtmlTableCell hTC11r = new HtmlTableCell();
                             hTC11r.InnerText = dtExelData.Rows[k][2].ToString();
                             hTR1.Cells.Add(hTC11r);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
                         if (dtExelData.Rows[k][3] != DBNull.Value)
                         {
@@ -1100,6 +1096,7 @@ namespace sybevan
                             hTC21.InnerText = dtExelData.Rows[k][3].ToString();
                             hTR1.Cells.Add(hTC21);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
 
                         // Fixed positional indexes such as 39, 40, 41, 43, 44, 45 and 47 depend on
@@ -1111,6 +1108,7 @@ namespace sybevan
                             hTC31.InnerText = dtExelData.Rows[k][39].ToString();
                             hTR1.Cells.Add(hTC31);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
                         if (dtExelData.Rows[k][5] != DBNull.Value)
                         {
@@ -1118,6 +1116,7 @@ namespace sybevan
                             hTC41.InnerText = dtExelData.Rows[k][5].ToString();
                             hTR1.Cells.Add(hTC41);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
                         if (dtExelData.Rows[k][40] != DBNull.Value)
                         {
@@ -1126,6 +1125,7 @@ namespace sybevan
                             hTC51.Style.Add("font-weight", "bold");
                             hTR1.Cells.Add(hTC51);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[k][41] != DBNull.Value)
                         {
                             HtmlTableCell hTC61 = new HtmlTableCell();
@@ -1134,6 +1134,7 @@ namespace sybevan
                             
                             hTR1.Cells.Add(hTC61);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
                         HtmlTableCell hTC7r = new HtmlTableCell();
                         hTC7r.InnerText = dbltotalprocqntypertill.ToString();
                         hTC7r.Style.Add("font-weight", "bold");
@@ -1170,6 +1171,7 @@ namespace sybevan
                             hTC91.InnerText = Double.Parse(dtExelData.Rows[k][43].ToString()).ToString();
                             hTR1.Cells.Add(hTC91);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
 
                         if (dtExelData.Rows[k][44] != DBNull.Value)
@@ -1178,6 +1180,7 @@ namespace sybevan
                             hTC101.InnerText = clsContant.convertDate2(dtExelData.Rows[k][44].ToString());
                             hTR1.Cells.Add(hTC101);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
                         if (dtExelData.Rows[k][45] != DBNull.Value)
                         {
@@ -1185,6 +1188,7 @@ namespace sybevan
                             hTC111.InnerText = clsContant.convertDate2(dtExelData.Rows[k][45].ToString());
                             hTR1.Cells.Add(hTC111);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
                         if (dtExelData.Rows[k][47] != DBNull.Value)
                         {
@@ -1192,6 +1196,7 @@ namespace sybevan
                             hTC121.InnerText = clsContant.convertDate2(dtExelData.Rows[k][47].ToString());
                             hTR1.Cells.Add(hTC121);
                         }
+                        else { hTR1.Cells.Add(new HtmlTableCell()); }
 
                         HtmlTableCell hTC13r = new HtmlTableCell();
                         hTC13r.InnerText = dblinert.ToString();

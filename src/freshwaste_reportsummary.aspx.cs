@@ -950,33 +950,34 @@ namespace sybevan
                         }
 
                         HtmlTableRow rowx = new HtmlTableRow();
-                        // Each cell is added only when its value is non-null. A null therefore
-                        // shifts every later cell in the row one column to the left, out of line
-                        // with the header. The spreadsheet export writes to fixed columns instead.
                         if (dtExelData.Rows[i][2] != System.DBNull.Value)
                         {
                             HtmlTableCell cx1 = new HtmlTableCell();
                             cx1.InnerText = dtExelData.Rows[i][2].ToString();
                             rowx.Cells.Add(cx1);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][3] != System.DBNull.Value)
                         {
                             HtmlTableCell cx2 = new HtmlTableCell();
                             cx2.InnerText = dtExelData.Rows[i][3].ToString();
                             rowx.Cells.Add(cx2);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][39] != System.DBNull.Value)
                         {
                             HtmlTableCell cx3 = new HtmlTableCell();
                             cx3.InnerText = dtExelData.Rows[i][39].ToString();
                             rowx.Cells.Add(cx3);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][5] != System.DBNull.Value)
                         {
                             HtmlTableCell cx4 = new HtmlTableCell();
                             cx4.InnerText = dtExelData.Rows[i][5].ToString();
                             rowx.Cells.Add(cx4);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][40] != System.DBNull.Value)
                         {
                             HtmlTableCell cx5 = new HtmlTableCell();
@@ -984,6 +985,7 @@ namespace sybevan
                             cx5.Style.Add("font-weight", "bold");
                             rowx.Cells.Add(cx5);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][41] != System.DBNull.Value)
                         {
                             HtmlTableCell cx6 = new HtmlTableCell();
@@ -991,8 +993,7 @@ namespace sybevan
                             cx6.Style.Add("font-weight", "bold");
                             rowx.Cells.Add(cx6);
                         }
-                        // The processed total and the percent cells are always added, whatever
-                        // nulls came before them.
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         HtmlTableCell cx7 = new HtmlTableCell();
                         cx7.InnerText = (dblqntyprocdtilldt).ToString();
                         cx7.Style.Add("font-weight", "bold");
@@ -1028,24 +1029,28 @@ namespace sybevan
                             cx9.InnerText = double.Parse(dtExelData.Rows[i][43].ToString()).ToString();
                             rowx.Cells.Add(cx9);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][44] != System.DBNull.Value)
                         {
                             HtmlTableCell cx10 = new HtmlTableCell();
                             cx10.InnerText = clsContant.convertDate2(dtExelData.Rows[i][44].ToString());
                             rowx.Cells.Add(cx10);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][45] != System.DBNull.Value)
                         {
                             HtmlTableCell cx11 = new HtmlTableCell();
                             cx11.InnerText = clsContant.convertDate2(dtExelData.Rows[i][45].ToString());
                             rowx.Cells.Add(cx11);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         if (dtExelData.Rows[i][47] != System.DBNull.Value)
                         {
                             HtmlTableCell cx12 = new HtmlTableCell();
                             cx12.InnerText = clsContant.convertDate2(dtExelData.Rows[i][47].ToString());
                             rowx.Cells.Add(cx12);
                         }
+                        else { rowx.Cells.Add(new HtmlTableCell()); }
                         HtmlTableCell cx13 = new HtmlTableCell();
                         cx13.InnerText = dbldailyqntyInert.ToString();
                         rowx.Cells.Add(cx13);

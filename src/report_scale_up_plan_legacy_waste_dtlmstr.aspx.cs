@@ -853,33 +853,34 @@ namespace sybevan
 						}
 
                         HtmlTableRow tr = new HtmlTableRow();
-                        // Cells are added only for non-null values, so a null field shifts every
-                        // later value one column left under the wrong heading. The spreadsheet
-                        // writes to fixed cells instead and does not shift.
                         if (!(dtExelData.Rows[intRowCnt][2] == DBNull.Value))
                         {
                             HtmlTableCell tcULBValue = new HtmlTableCell();
                             tcULBValue.InnerText = dtExelData.Rows[intRowCnt][2].ToString();
                             tr.Cells.Add(tcULBValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
                         if (!(dtExelData.Rows[intRowCnt][3] == DBNull.Value))
                         {
                             HtmlTableCell tcDumpsiteValue = new HtmlTableCell();
                             tcDumpsiteValue.InnerText = dtExelData.Rows[intRowCnt][3].ToString();
                             tr.Cells.Add(tcDumpsiteValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
                         if (!(dtExelData.Rows[intRowCnt][39] == DBNull.Value))
                         {
                             HtmlTableCell tcNameAgencyValue = new HtmlTableCell();
                             tcNameAgencyValue.InnerText = dtExelData.Rows[intRowCnt][39].ToString();
                             tr.Cells.Add(tcNameAgencyValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
                         if (!(dtExelData.Rows[intRowCnt][5] == DBNull.Value))
                         {
                             HtmlTableCell tcAreaValue = new HtmlTableCell();
                             tcAreaValue.InnerText = dtExelData.Rows[intRowCnt][5].ToString();
                             tr.Cells.Add(tcAreaValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 						// Columns 40 and 41 fill the "Tendered Quantity" and "Daily Processing
 						// Target" headings and are shown bold.
 						if (!(dtExelData.Rows[intRowCnt][40] == DBNull.Value))
@@ -889,6 +890,7 @@ namespace sybevan
 							tcAreaValue.Style.Add("font-weight", "bold");
                             tr.Cells.Add(tcAreaValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 						if (!(dtExelData.Rows[intRowCnt][41] == DBNull.Value))
                         {
                             HtmlTableCell tcAreaValue = new HtmlTableCell();
@@ -896,8 +898,7 @@ namespace sybevan
 							tcAreaValue.Style.Add("font-weight", "bold");
                             tr.Cells.Add(tcAreaValue);
                         }
-						// The derived processed quantity and percentage cells are always added,
-						// even when earlier optional cells were skipped.
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 						HtmlTableCell tcqntyValue = new HtmlTableCell();
                         tcqntyValue.InnerText = dblQntyTotPrec.ToString();
 						tcqntyValue.Style.Add("font-weight", "bold");
@@ -934,24 +935,28 @@ namespace sybevan
                             tcPerRDFWkValue.InnerText = double.Parse(dtExelData.Rows[intRowCnt][43].ToString()).ToString();
                             tr.Cells.Add(tcPerRDFWkValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 						if (!(dtExelData.Rows[intRowCnt][44] == DBNull.Value))
                         {
                             HtmlTableCell tcPerRDFWkValue = new HtmlTableCell();
                             tcPerRDFWkValue.InnerText = clsContant.convertDate2(dtExelData.Rows[intRowCnt][44].ToString());
                             tr.Cells.Add(tcPerRDFWkValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 						if (!(dtExelData.Rows[intRowCnt][45] == DBNull.Value))
                         {
                             HtmlTableCell tcPerRDFWkValue = new HtmlTableCell();
                             tcPerRDFWkValue.InnerText = clsContant.convertDate2(dtExelData.Rows[intRowCnt][45].ToString());
                             tr.Cells.Add(tcPerRDFWkValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 						if (!(dtExelData.Rows[intRowCnt][47] == DBNull.Value))
                         {
                             HtmlTableCell tcPerRDFWkValue = new HtmlTableCell();
                             tcPerRDFWkValue.InnerText = clsContant.convertDate2(dtExelData.Rows[intRowCnt][47].ToString());
                             tr.Cells.Add(tcPerRDFWkValue);
                         }
+                        else { tr.Cells.Add(new HtmlTableCell()); }
 
                         HtmlTableCell tcInertValue = new HtmlTableCell();
                         tcInertValue.InnerText = dblQntyInertDispYday.ToString();

@@ -590,6 +590,7 @@ namespace sybevan
             int intExeclFlag = 0;
             string strSQLMaster = "";
             string strSQLMasterDtl = "";
+            ExportToHtmlTable();
         }
 
         public void ExportToExcel(DataTable dtExelData, DataTable dtExcelDataDtl, int intTableFlag)
