@@ -166,9 +166,7 @@ namespace sybevan
             try
             {
                 ddlWard.Items.Clear();
-                // Same session-name filter as in LockControls; changing the ULB selection does not
-                // change which wards appear.
-                DataTable dtgscm2 = objDataTransaction.SelectDataTable("select distinct ward_no from pathashree_works where ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "'");
+                DataTable dtgscm2 = objDataTransaction.SelectDataTable("select distinct ward_no from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "'");
                 List<ListItem> collDistric2 = new List<ListItem>();
                 if (dtgscm2.Rows.Count > 0)
                 {
