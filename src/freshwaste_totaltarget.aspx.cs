@@ -443,13 +443,14 @@ namespace sybevan
         }
         protected void ddlplant_name_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            // Changing the plant reloads only the type list. The component name list and the unit
-            // still show the old type until the type is changed again.
             LoadComponentType();
+            LoadComponentName();
+            LoadUnit();
         }
         protected void ddlcomponent_type_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             LoadComponentName();
+            LoadUnit();
         }
         protected void ddlcomponent_nm_SelectedIndexChanged(object sender, System.EventArgs e)
         {

@@ -345,11 +345,13 @@ namespace sybevan
                     slnogp = "0000000000".Substring(0, "0000000000".Length - slnogp.Length) + slnogp;
                 }
 
-                string strTargetDtl = "select achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno='" + Esc(slnogp.ToString()) + "'";
+                // The row before the latest (the last 'A' row, or the opening row) holds the
+                // running total that this week's achievement adds to.
+                string strTargetDtl = "select achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno<'" + Esc(slnogp.ToString()) + "' order by slno desc limit 1";
                 DataTable dtblTargetDtl = objDataTransaction.SelectDataTable(strTargetDtl);
                 if (dtblTargetDtl.Rows.Count > 0)
                 {
-                    bool resT = double.TryParse(dtblTarget.Rows[0]["achievement_cumulative"].ToString(), out AchivementCumulative);
+                    bool resT = double.TryParse(dtblTargetDtl.Rows[0]["achievement_cumulative"].ToString(), out AchivementCumulative);
                 }
 
                 // The test is strictly greater than, so a cumulative equal to the target still
@@ -609,9 +611,9 @@ namespace sybevan
                         txttarget_7days.Text = dtblGpDtl.Rows[0]["target_7days"].ToString();
                     }
 
-                    // One less than the highest slno addresses the row before the latest. Its
+                    // The highest slno below the latest addresses the row before the latest. Its
                     // cumulative is the carried-forward figure when the latest row is still 'N'.
-                    string strNumRows_L = "select MAX(CAST(slno AS UNSIGNED))-1 AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
+                    string strNumRows_L = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and slno<'" + Esc(slnogp.ToString()) + "'";
                     DataTable dtblCHK_L = objDataTransaction.SelectDataTable(strNumRows_L);
                     string slnogp_L = "";
                     if (dtblCHK_L != null)

@@ -554,12 +554,15 @@ namespace sybevan
         {
 
             LoadComponentType();
+            LoadComponentName();
+            LoadUnit();
 
         }
 
         protected void ddlcomponent_type_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadComponentName();
+            LoadUnit();
         }
 
         protected void ddlcomponent_nm_SelectedIndexChanged(object sender, EventArgs e)

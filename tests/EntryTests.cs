@@ -168,6 +168,30 @@ namespace SiteTests
             finally { Clean(); }
         }
 
+        [Fact]
+        public void TotalTargetSavesTheUnitOfTheComponentShownAfterPlantAndTypeChanges()
+        {
+            SeedPlant();
+            Site.Exec("insert into freshwaste_plantmaster(slno,ulb_code,ulb_name,plant_name,capacity) values('0000000702','102','Barasat','Another plant',5)");
+            try
+            {
+                var site = Site.Login("admin", "admin@123");
+                site.Get(TotalTarget);
+                site.Change("ddlULB", "102");
+                site.Change("ddlcomponent_type", "Machinery");
+                Assert.Contains("value=\"Nos\"", site.Tag("txtunit"));
+                site.Change("ddlplant_name", Plant);
+                Assert.Equal(new[] { "Composting shed", "Boundary wall" }, site.Options("ddlcomponent_nm").Select(o => o.Text));
+                Assert.Contains("value=\"Sq.m\"", site.Tag("txtunit"));
+                site.Change("ddlcomponent_type", "Machinery");
+                site.Click("btnSave", new() { ["txttarget_aspertender"] = "100", ["txtachievement_sofar"] = "20" });
+                Assert.Equal("Record saved Successfully", site.Alert());
+                var row = Site.Rows("select component_type,component_cd,component_nm,unit from freshwasteplant_tartet_achivement where slno_plantno=@p", ("@p", Plant)).Single();
+                Assert.Equal("Machinery|3|Shredder|Nos", Vals(row, "component_type", "component_cd", "component_nm", "unit"));
+            }
+            finally { Clean(); }
+        }
+
         [Theory]
         [InlineData(true, "100", "Record already exist")]
         [InlineData(false, "0", "Fields are mandetory")]
@@ -250,14 +274,35 @@ namespace SiteTests
             finally { Clean(); }
         }
 
-        [Theory]
-        [InlineData("A", "5", "Achivement already entered for this Target")]
-        [InlineData("N", "90", "Achievement can not more than Target")]
-        public void WeeklyAchievementRefusesSecondEntryAndPassingTheTarget(string lastRow, string achievement, string alert)
+        [Fact]
+        public void WeeklyAchievementAddsToTheLastAchievedWeekPastAnotherComponentsRow()
         {
             SeedPlant();
-            SeedTarget("0000000701", "Y", 100, 20);
-            SeedTarget("0000000702", lastRow, cumulative: lastRow == "A" ? 28 : null, setDt: "2024-03-01", targetDt: "2024-03-08", target7: 10, achievement7: lastRow == "A" ? 8 : null);
+            SeedTarget("0000000701", "Y", 50, 20);
+            SeedTarget("0000000702", "A", cumulative: 28, setDt: "2024-03-01", targetDt: "2024-03-08", target7: 10, achievement7: 8);
+            Site.Exec("insert into freshwasteplant_tartet_achivement(slno_plantno,slno,component_type,component_cd,component_nm,unit,target_aspertender,achievement_sofar,achievement_cumulative,isopening,ins_dt) " +
+                      "values(@p,'0000000703','Machinery','3','Shredder','Nos',40,0,0,'Y',now())", ("@p", Plant));
+            SeedTarget("0000000704", "N", setDt: "2024-03-08", targetDt: "2024-03-15", target7: 10);
+            try
+            {
+                var site = OpenTargetPage(WeeklyAchievement);
+                Assert.Contains("value=\"28\"", site.Tag("txtlastachievement"));
+                site.Click("btnSave", new() { ["txtachievement_7days"] = "5" });
+                Assert.Equal("Record saved Successfully", site.Alert());
+                Assert.Equal("0000000704|A|5|33", Vals(Targets().Last(), "slno", "isopening", "a7", "cum"));
+            }
+            finally { Clean(); }
+        }
+
+        [Theory]
+        [InlineData("A", "5", "Achivement already entered for this Target")]
+        [InlineData("N", "25", "Achievement can not more than Target")]
+        public void WeeklyAchievementRefusesSecondEntryAndPassingTheTargetOverWeeks(string lastRow, string achievement, string alert)
+        {
+            SeedPlant();
+            SeedTarget("0000000701", "Y", 50, 20);
+            SeedTarget("0000000702", "A", cumulative: 28, setDt: "2024-03-01", targetDt: "2024-03-08", target7: 10, achievement7: 8);
+            if (lastRow == "N") SeedTarget("0000000703", "N", setDt: "2024-03-08", targetDt: "2024-03-15", target7: 10);
             try
             {
                 var site = OpenTargetPage(WeeklyAchievement);
