@@ -1,2 +1,2 @@
 <%@ Page Language="C#" %>
-<% Response.Redirect("~/dashboard2.aspx", false); %>
+<% Response.Redirect(Session["name"] == null ? "~/Account/Login.aspx" : "~/dashboard2.aspx", false); %>

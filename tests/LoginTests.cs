@@ -4,11 +4,13 @@ namespace SiteTests
 {
     public class LoginTests
     {
-        [Fact]
-        public void PageOpenedWithoutLoginLandsOnLogin()
+        [Theory]
+        [InlineData("freshwaste_plantmaster.aspx")]
+        [InlineData("")]
+        public void PageOpenedWithoutLoginLandsOnLogin(string page)
         {
             var site = new Site();
-            site.Get("freshwaste_plantmaster.aspx");
+            site.Get(page);
             Assert.EndsWith("/Account/Login.aspx", site.Url.AbsolutePath);
         }
 
@@ -18,6 +20,8 @@ namespace SiteTests
             var site = Site.Login("admin", "admin@123");
             Assert.EndsWith("/dashboard2.aspx", site.Url.AbsolutePath);
             Assert.Contains("<span id=\"lblUser\">Administrator</span>", site.Html);
+            site.Get("");
+            Assert.EndsWith("/dashboard2.aspx", site.Url.AbsolutePath);
         }
 
         [Theory]
