@@ -18,8 +18,12 @@ namespace sybevan
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["name"] == null)
+            {
+                Response.Redirect("~/Account/Login.aspx", true);
+            }
+
             objDataTransaction.createDbConnections();
-            // Throws if the "name" session entry is missing or the session expired.
             lblUser.Text = Session["name"].ToString();
             if (!IsPostBack)
             {

@@ -695,8 +695,7 @@ namespace sybevan
                                 //----------------------------------------------------------------------
                                 tbl = objDataTransaction.SelectDataTable("select * from freshwaste_plantmaster where slno='" + EscapeSqlValue(dtExelData.Rows[k]["slno_plantno"].ToString()) + "'");
                                 // If the plant master has no row for this plant, tbl is empty and
-                                // the component row below fails on tbl.Rows[0]; the catch logs it
-                                // and no file is sent.
+                                // the plant row and the ULB and plant cells below stay empty.
                                 if (tbl.Rows.Count > 0)
                                 {
                                     ws.Cells[i, 1].Value = tbl.Rows[0]["ulb_name"].ToString();
@@ -768,8 +767,11 @@ namespace sybevan
 
                             // ULB and plant name come from the plant master row found for this
                             // block, not from the target and achievement row.
-                            ws.Cells[i, 1].Value = tbl.Rows[0]["ulb_name"].ToString();
-                            ws.Cells[i, 2].Value = tbl.Rows[0]["plant_name"].ToString();
+                            if (tbl.Rows.Count > 0)
+                            {
+                                ws.Cells[i, 1].Value = tbl.Rows[0]["ulb_name"].ToString();
+                                ws.Cells[i, 2].Value = tbl.Rows[0]["plant_name"].ToString();
+                            }
                             ws.Cells[i, 3].Value = dtExelData.Rows[k]["component_type"].ToString();
                             ws.Cells[i, 4].Value = dtExelData.Rows[k]["component_cd"].ToString();
                             ws.Cells[i, 5].Value = dtExelData.Rows[k]["component_nm"].ToString();
@@ -859,12 +861,12 @@ namespace sybevan
                     Response.Clear();
                     if ((chkAllULB.Visible == true) && (chkAllULB.Checked == true))
                     {
-                        Response.AddHeader("content-disposition", "attachment;  filename=All ULB_Fresh Waste-Progress Report.xlsx");
+                        Response.AddHeader("content-disposition", "attachment;  filename=\"All ULB_Fresh Waste-Progress Report.xlsx\"");
                     }
                     else
                     {
-                        // The ULB name goes into the file name as it stands, without quoting.
-                        Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_Fresh Waste-Progress Report.xlsx");
+                        // The ULB name goes into the quoted file name as it stands.
+                        Response.AddHeader("content-disposition", "attachment;  filename=\"" + ddlULB.SelectedItem.Text + "_Fresh Waste-Progress Report.xlsx\"");
                     }
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(pckg.GetAsByteArray());

@@ -788,13 +788,13 @@ namespace sybevan
                     Response.Clear();
                     if (chkAllULB.Visible && chkAllULB.Checked)
                     {
-                        Response.AddHeader("content-disposition", "attachment;  filename=All ULB_Scalup Plan-Legacy Waste-Progress Report.xlsx");
+                        Response.AddHeader("content-disposition", "attachment;  filename=\"All ULB_Scalup Plan-Legacy Waste-Progress Report.xlsx\"");
                     }
                     else
                     {
-                        // The selected ULB name goes into the file name unquoted. A name
-                        // containing spaces or commas may be cut short by some browsers.
-                        Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_Scalup Plan-Legacy Waste-Progress Report.xlsx");
+                        // The selected ULB name goes into the quoted file name, so a name
+                        // containing spaces or commas is kept whole.
+                        Response.AddHeader("content-disposition", "attachment;  filename=\"" + ddlULB.SelectedItem.Text + "_Scalup Plan-Legacy Waste-Progress Report.xlsx\"");
                     }
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(excel.GetAsByteArray());

@@ -390,11 +390,11 @@ namespace sybevan
             {
                 // Write Error in Log File
                 clsLogWriter.writeEx(ex, this);
-
+                ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after both success and failure, including the early returns' absence: a thrown
-            // exception is caught above, so the form is always reset to zero values after a save
-            // attempt that reaches here.
+            // Reached only after the insert ran; a refused or failed save keeps the form as the
+            // user entered it.
             SetZero();
         }
 

@@ -417,9 +417,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // This is reached only after the update ran or an exception was logged. The validation
-            // returns above leave the form as the user entered it.
+            // This is reached only after the update ran. The validation returns above and a
+            // failed update leave the form as the user entered it.
             SetZero();
         }
 
@@ -460,6 +462,7 @@ namespace sybevan
                 LoadComponentType();
                 LoadComponentName();
                 LoadPlant();
+                LoadUnit();
             }
             catch (Exception ex)
             {

@@ -180,6 +180,7 @@ namespace sybevan
             var strTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy");
 
             txtset_dt.Text = strTime;
+            txttarget_dt.Text = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).AddDays(7).ToString("dd/MM/yyyy");
             // This throws if the plant list is empty. In btnSave_Click it runs outside the try
             // block, so that exception is not caught here.
             ddlplant_name.SelectedIndex = 0;
@@ -327,7 +328,7 @@ namespace sybevan
         /// <summary>
         /// Saves one seven-day target row for the selected plant and component. Each check below
         /// returns early with a browser alert, and nothing is inserted unless every check passes.
-        /// Any exception is logged, and the form is still reset by SetZero afterwards.
+        /// Any exception is logged and reported as not saved, and the form is kept as entered.
         /// </summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
@@ -500,6 +501,8 @@ namespace sybevan
             catch (Exception objEx)
             {
                 clsLogWriter.writeEx(objEx, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
             SetZero();

@@ -42,8 +42,8 @@ namespace sybevan
                 LockControls();
                 LoadWard();
                 LoadRoad();
-                Loadinformation();
                 SetZero();
+                Loadinformation();
                 // These role branches are empty and change nothing.
                 if (Session["role"].ToString() == "Administrator")
                 {
@@ -445,10 +445,13 @@ namespace sybevan
             catch (Exception er)
             {
                 clsLogWriter.writeEx(er, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after both success and failure, so the three benefit boxes return to 0 and
-            // agency and length go blank until another selection reloads them.
+            // Runs after the update ran or was refused; the boxes then show the still-selected
+            // road's saved figures again, so a later save of one box keeps the others.
             SetZero();
+            Loadinformation();
         }
 
         /// <summary>

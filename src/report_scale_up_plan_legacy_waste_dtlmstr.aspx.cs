@@ -678,12 +678,12 @@ namespace sybevan
                 {
                     // The "All towns" file name is used only when the checkbox is both shown and
                     // ticked, which follows the same rule as the query above.
-                    Response.AddHeader("content-disposition", "attachment;  filename=All ULB_Scalup Plan-Legacy Waste-Progress Report.xlsx");
+                    Response.AddHeader("content-disposition", "attachment;  filename=\"All ULB_Scalup Plan-Legacy Waste-Progress Report.xlsx\"");
                 }
                 else
                 {
                     // The file name is built from the selected town's display text as it stands.
-                    Response.AddHeader("content-disposition", "attachment;  filename=" + this.ddlULB.SelectedItem.Text + "_Scalup Plan-Legacy Waste-Progress Report.xlsx");
+                    Response.AddHeader("content-disposition", "attachment;  filename=\"" + this.ddlULB.SelectedItem.Text + "_Scalup Plan-Legacy Waste-Progress Report.xlsx\"");
                 }
                 Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                 Response.BinaryWrite(pck.GetAsByteArray());

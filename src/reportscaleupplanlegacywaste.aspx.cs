@@ -481,14 +481,28 @@ namespace sybevan
                             ws.Cells[intRow, 1].Value = dtExelData.Rows[i][2].ToString();
                             ws.Cells[intRow, 2].Value = dtExelData.Rows[i][3].ToString();
                             // Numeric columns are parsed to double so Excel stores them as
-                            // numbers. A null or non-numeric value throws here and the whole
-                            // export stops in the catch below, with no file sent.
-                            ws.Cells[intRow, 3].Value = double.Parse(dtExelData.Rows[i][5].ToString());
+                            // numbers. A null value leaves its cell empty.
+                            if (dtExelData.Rows[i][5] != DBNull.Value)
+                            {
+                                ws.Cells[intRow, 3].Value = double.Parse(dtExelData.Rows[i][5].ToString());
+                            }
                             ws.Cells[intRow, 4].Value = dtExelData.Rows[i][39].ToString();
-                            ws.Cells[intRow, 5].Value = double.Parse(dtExelData.Rows[i][40].ToString());
-                            ws.Cells[intRow, 6].Value = double.Parse(dtExelData.Rows[i][42].ToString());
-                            ws.Cells[intRow, 7].Value = double.Parse(dtExelData.Rows[i][41].ToString());
-                            ws.Cells[intRow, 8].Value = double.Parse(dtExelData.Rows[i][43].ToString());
+                            if (dtExelData.Rows[i][40] != DBNull.Value)
+                            {
+                                ws.Cells[intRow, 5].Value = double.Parse(dtExelData.Rows[i][40].ToString());
+                            }
+                            if (dtExelData.Rows[i][42] != DBNull.Value)
+                            {
+                                ws.Cells[intRow, 6].Value = double.Parse(dtExelData.Rows[i][42].ToString());
+                            }
+                            if (dtExelData.Rows[i][41] != DBNull.Value)
+                            {
+                                ws.Cells[intRow, 7].Value = double.Parse(dtExelData.Rows[i][41].ToString());
+                            }
+                            if (dtExelData.Rows[i][43] != DBNull.Value)
+                            {
+                                ws.Cells[intRow, 8].Value = double.Parse(dtExelData.Rows[i][43].ToString());
+                            }
                             ws.Cells[intRow, 9].Value = clsContant.convertDate2(dtExelData.Rows[i][44].ToString());
                             ws.Cells[intRow, 10].Value = clsContant.convertDate2(dtExelData.Rows[i][45].ToString());
                             ws.Cells[intRow, 11].Value = clsContant.convertDate2(dtExelData.Rows[i][47].ToString());
@@ -615,17 +629,21 @@ namespace sybevan
                                         ws.Cells[intRow, 7].Value = dtblDtl.Rows[j][9].ToString();
                                     }
 
-                                    double dNoo = 0.0;
+                                    double dNoo = double.NaN;
                                     // Percentage of the plan's daily target reached on this day.
                                     // Example: 45 MT processed against a daily target of 60 MT
                                     // gives 45 / 60 * 100 = 75. The value is rounded to two
                                     // decimals before the colour bands are tested, so 79.996
-                                    // becomes 80 and lands in the middle band.
-                                    dNoo = double.Parse(dtblDtl.Rows[j][9].ToString()) / double.Parse(dtExelData.Rows[i][41].ToString()) * 100;
-                                    dNoo = Math.Round(dNoo, 2);
+                                    // becomes 80 and lands in the middle band. Without either
+                                    // figure the cell stays empty and, as NaN, gets no fill.
+                                    if (dtblDtl.Rows[j][9] != DBNull.Value && dtExelData.Rows[i][41] != DBNull.Value)
+                                    {
+                                        dNoo = double.Parse(dtblDtl.Rows[j][9].ToString()) / double.Parse(dtExelData.Rows[i][41].ToString()) * 100;
+                                        dNoo = Math.Round(dNoo, 2);
 
 
-                                    ws.Cells[intRow, 8].Value = dNoo.ToString();
+                                        ws.Cells[intRow, 8].Value = dNoo.ToString();
+                                    }
 
                                     // The three bands share the rounded value. Below 50 is red, 50
                                     // to 80 inclusive is yellow, above 80 is green. The boundaries
@@ -647,8 +665,8 @@ namespace sybevan
                                     }
 
                                     // A NaN result matches none of the three comparisons, so the
-                                    // cell keeps no fill. NaN comes from a 0/0 daily target and
-                                    // processed quantity.
+                                    // cell keeps no fill. NaN comes from a missing figure, or from
+                                    // a 0/0 daily target and processed quantity.
                                     if (dNoo >= 50 && dNoo <= 80)
                                     {
                                         using (ExcelRange r25 = ws.Cells[intRow, 8, intRow, 8])
@@ -756,11 +774,11 @@ namespace sybevan
 
                     if (chkAllULB.Visible && chkAllULB.Checked)
                     {
-                        Response.AddHeader("content-disposition", "attachment;  filename=All ULB_Scalup Plan-Legacy Waste-Detail Report.xlsx");
+                        Response.AddHeader("content-disposition", "attachment;  filename=\"All ULB_Scalup Plan-Legacy Waste-Detail Report.xlsx\"");
                     }
                     else
                     {
-                        Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_Scalup Plan-Legacy Waste-Detail Report.xlsx");
+                        Response.AddHeader("content-disposition", "attachment;  filename=\"" + ddlULB.SelectedItem.Text + "_Scalup Plan-Legacy Waste-Detail Report.xlsx\"");
                     }
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(pck.GetAsByteArray());

@@ -283,10 +283,11 @@ namespace sybevan
                                     double dblWeekSum = 0;
                                     for (int m = 0; m < dt10.Rows.Count; m++)
                                     {
-                                        // Each daily RDF quantity must parse as a double; a null
-                                        // or non-numeric value throws, and the catch stops
-                                        // building the rest of the table.
-                                        dblWeekSum = dblWeekSum + (double.Parse(dt10.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                        // A day with no RDF quantity adds nothing to the week.
+                                        if (dt10.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
+                                        {
+                                            dblWeekSum = dblWeekSum + (double.Parse(dt10.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                        }
                                     }
                                     //Sum up qnty_disposd_ontheday of particular week
                                     string strRefDt = "";
@@ -370,7 +371,10 @@ namespace sybevan
                                     double dblWeekSum = 0;
                                     for (int m = 0; m < dt11.Rows.Count; m++)
                                     {
-                                        dblWeekSum = dblWeekSum + (double.Parse(dt11.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                        if (dt11.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
+                                        {
+                                            dblWeekSum = dblWeekSum + (double.Parse(dt11.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                        }
                                     }
                                     //Sum up qnty_disposd_ontheday of particular week
                                     string strRefDt = "";
@@ -379,11 +383,12 @@ namespace sybevan
                                     DataTable dt12 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
                                     if (dt12.Rows.Count > 0)
                                     {
-                                        // This branch parses the target without a DBNull check, so
-                                        // a null target throws here and ends the table build
-                                        // through the catch.
-                                        dbltrgtdtwklymsw = double.Parse((dt12.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
-                                        dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
+                                        if (dt12.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                        {
+                                            dbltrgtdtwklymsw = double.Parse((dt12.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
+                                            dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
+                                            dblPercentage = Math.Round(dblPercentage, 2);
+                                        }
                                     }
 
                                     HtmlTableRow r12 = new HtmlTableRow();
@@ -442,7 +447,10 @@ namespace sybevan
                                     double dblWeekSum = 0;
                                     for (int m = 0; m < dt13.Rows.Count; m++)
                                     {
-                                        dblWeekSum = dblWeekSum + (double.Parse(dt13.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                        if (dt13.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
+                                        {
+                                            dblWeekSum = dblWeekSum + (double.Parse(dt13.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                        }
                                     }
                                     //Sum up qnty_disposd_ontheday of particular week
                                     string strRefDt = "";
@@ -451,11 +459,14 @@ namespace sybevan
                                     DataTable dt14 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
                                     if (dt14.Rows.Count > 0)
                                     {
-                                        dbltrgtdtwklymsw = double.Parse((dt14.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
-                                        dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
-                                        // Rounded to 2 decimals before banding, so a value such as
-                                        // 99.004 shows as 99 and falls in the yellow band.
-                                        dblPercentage = Math.Round(dblPercentage, 2);
+                                        if (dt14.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                        {
+                                            dbltrgtdtwklymsw = double.Parse((dt14.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
+                                            dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
+                                            // Rounded to 2 decimals before banding, so a value such as
+                                            // 99.004 shows as 99 and falls in the yellow band.
+                                            dblPercentage = Math.Round(dblPercentage, 2);
+                                        }
                                     }
                                     HtmlTableRow r12 = new HtmlTableRow();
 
@@ -726,7 +737,9 @@ namespace sybevan
                                     {
                                         worksheet.Cells[intRowNo, 7].Value = dtDtl.Rows[j][9];
                                     }
-                                    double dblPercent = 0;
+                                    // NaN, when the figures are missing, writes an empty cell
+                                    // and matches no colour band.
+                                    double dblPercent = double.NaN;
                                     try
                                     {
                                         // Processed percentage = quantity processed that day
@@ -802,24 +815,26 @@ namespace sybevan
                                     {
                                         worksheet.Cells[intRowNo, 13].Value = dtDtl.Rows[j][22];
                                     }
-                                    // Inert, good earth and RDF (columns 15 to 17) are parsed
-                                    // without a fallback. A null or non-numeric value throws and
-                                    // ends the whole export through the outer catch, so no file is
-                                    // sent.
-                                    double w = double.Parse(dtDtl.Rows[j][15].ToString());
-                                    double x = double.Parse(dtDtl.Rows[j][16].ToString());
-                                    double y = double.Parse(dtDtl.Rows[j][17].ToString());
+                                    // Inert, good earth and RDF (columns 15 to 17); a missing one
+                                    // counts as 0.
+                                    double w = 0, x = 0, y = 0, dblDisposalTarget = 0;
+                                    double.TryParse(dtDtl.Rows[j][15].ToString(), out w);
+                                    double.TryParse(dtDtl.Rows[j][16].ToString(), out x);
+                                    double.TryParse(dtDtl.Rows[j][17].ToString(), out y);
                                     // Moisture content (column 18) is written to the sheet but is
                                     // not part of the total, e.g. inert 10 + good earth 5 + RDF 3
                                     // = 18.
                                     double z = w + x + y;
                                     worksheet.Cells[intRowNo, 14].Value = (z).ToString();//14
-                                    double dblPercent2 = 0;
+                                    double dblPercent2 = double.NaN;
                                     // Disposed percentage = total / daily disposal target (detail
                                     // column 22) * 100, e.g. 18 / 20 * 100 = 90, which falls in
-                                    // the green band.
-                                    dblPercent2 = ((z / (double.Parse(dtDtl.Rows[j][22].ToString()))) * 100);
-                                    dblPercent2 = Math.Round(dblPercent2, 2);
+                                    // the green band. With no target it stays empty, like dblPercent.
+                                    if (double.TryParse(dtDtl.Rows[j][22].ToString(), out dblDisposalTarget))
+                                    {
+                                        dblPercent2 = ((z / dblDisposalTarget) * 100);
+                                        dblPercent2 = Math.Round(dblPercent2, 2);
+                                    }
                                     worksheet.Cells[intRowNo, 15].Value = dblPercent2;//15
                                     if (dblPercent2 < 50)
                                     {
@@ -943,7 +958,7 @@ namespace sybevan
                     // Any page output buffered so far is discarded, so the response carries only
                     // the workbook bytes.
                     Response.Clear();
-                    Response.AddHeader("content-disposition", "attachment;  filename=" + "All ULB_Scalup Plan-Legacy Waste-Detail Report.xlsx");
+                    Response.AddHeader("content-disposition", "attachment;  filename=\"" + "All ULB_Scalup Plan-Legacy Waste-Detail Report.xlsx\"");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(excelPackage.GetAsByteArray());
                     // Response.End aborts the thread in .NET Framework. The catch below sees that

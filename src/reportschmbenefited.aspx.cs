@@ -184,10 +184,10 @@ namespace sybevan
             string strQry = "";
 
 
-            // This branch follows the user name, not the check box. The administrator always gets
-            // every local body, ordered by ulb_code and then slno. Anyone else gets only the works
-            // of the local body chosen in the drop-down.
-            if (Session["name"].ToString() == "PATHASHREE Administrator")
+            // As in the shown report and the CSV, every local body is exported, ordered by ulb_code
+            // and then slno, only when the check box is visible and ticked. Otherwise only the
+            // works of the local body chosen in the drop-down are exported.
+            if (chkAllULB.Visible == true && chkAllULB.Checked == true)
             {
                 strQry = "select district,asmbly,ulb_pathashree,ward_no,wk_name,ref_no,impl_agency,type_wrk,type_rd,exe_bt,exe_cc,exe_pl,exe_total,hh_benefited,pop_benefited,area_benefited from pathashree_works order by ulb_code,slno";
             }
@@ -569,7 +569,7 @@ namespace sybevan
                     // workbook bytes reach the client.
                     Response.Clear();
                     Response.AddHeader("content-disposition",
-                         "attachment;  filename=" + ddlULB.SelectedItem.Text + "_Schmeme Benefited Report.xlsx");
+                         "attachment;  filename=\"" + ddlULB.SelectedItem.Text + "_Schmeme Benefited Report.xlsx\"");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(pack.GetAsByteArray());
                     Response.End();
@@ -586,8 +586,8 @@ namespace sybevan
         }
         /// <summary>
         /// Builds CSV text from the table. The header row holds the column names and each data row
-        /// holds every value wrapped in double quotes. Every line ends with a comma followed by
-        /// CRLF. With no columns, it returns an empty string.
+        /// holds every value wrapped in double quotes, a quote inside doubled. Every line ends with
+        /// a comma followed by CRLF. With no columns, it returns an empty string.
         /// </summary>
         public static string ToCSV(DataTable dataTable)
         {
@@ -604,7 +604,7 @@ namespace sybevan
                 {
                     foreach (DataColumn column in dataTable.Columns)
                     {
-                        sb.Append("\"" + dr[column].ToString() + "\",");
+                        sb.Append("\"" + dr[column].ToString().Replace("\"", "\"\"") + "\",");
                     }
                     sb.Append("\r\n");
                 }
@@ -641,7 +641,7 @@ namespace sybevan
 
                         Response.ContentType = "text/CSV";
                         // Unlike the Excel export, the CSV file always gets the same fixed name.
-                        Response.AddHeader("content-disposition", "attachment; filename=scheme benefited.csv");
+                        Response.AddHeader("content-disposition", "attachment; filename=\"scheme benefited.csv\"");
                         Response.Write(ToCSV(table));
                         Response.End();
                     }

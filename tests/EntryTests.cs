@@ -108,6 +108,7 @@ namespace SiteTests
         [InlineData("", "8", "05/03/2024", "Fields are mandetory")]
         [InlineData("Bally new plant", "0", "05/03/2024", "Fields are mandetory")]
         [InlineData("Bally new plant", "8", "dd/MM/YYYY", "Fields are mandetory")]
+        [InlineData("Bally new plant", "8", "31/02/2024", "Record not saved")]
         public void PlantMasterRefusesDuplicateAndMissingFields(string name, string capacity, string memoDate, string alert)
         {
             Site.Exec("insert into freshwaste_plantmaster(slno,ulb_code,ulb_name,plant_name,capacity) values('0000000801','101','Bally','Bally old plant',8)");
@@ -117,6 +118,7 @@ namespace SiteTests
                 site.Get(PlantMaster);
                 site.Click("btnSave", new() { ["ddlULB"] = "101", ["txtplant_name"] = name, ["txtcapacity"] = capacity, ["txtcivil_work_aafs_memo_dt"] = memoDate });
                 Assert.Equal(alert, site.Alert());
+                Assert.Contains($"value=\"{capacity}\"", site.Tag("txtcapacity"));
                 Assert.Single(Site.Rows("select slno from freshwaste_plantmaster where ulb_name='Bally'"));
             }
             finally { Clean(); }
@@ -196,6 +198,7 @@ namespace SiteTests
         [InlineData(true, "100", "Record already exist")]
         [InlineData(false, "0", "Fields are mandetory")]
         [InlineData(false, "", "Fields are mandetory")]
+        [InlineData(false, "abc", "Record not saved")]
         public void TotalTargetRefusesSecondRowAndMissingTarget(bool existing, string target, string alert)
         {
             SeedPlant();
@@ -210,21 +213,25 @@ namespace SiteTests
             finally { Clean(); }
         }
 
-        [Fact]
-        public void WeeklyTargetSavesTargetDueSevenDaysAfterTheSetDate()
+        [Theory]
+        [InlineData("28/02/2024")]
+        [InlineData(null)]   // the set date the page fills in: today
+        public void WeeklyTargetSavesTargetDueSevenDaysAfterTheSetDate(string setDate)
         {
             SeedPlant();
             SeedTarget("0000000701", "Y", 100, 20);
             try
             {
                 var site = OpenTargetPage(WeeklyTarget);
-                site.Change("txtset_dt", "28/02/2024");
-                Assert.Contains("value=\"06/03/2024\"", site.Tag("txttarget_dt"));
+                var set = setDate == null ? TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("Asia/Kolkata")).Date
+                    : DateTime.ParseExact(setDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+                if (setDate != null) site.Change("txtset_dt", setDate);
+                Assert.Contains($"value=\"{set.AddDays(7):dd/MM/yyyy}\"", site.Tag("txttarget_dt"));
                 site.Click("btnSave", new() { ["txttarget_7days"] = "12.5" });
                 Assert.Equal("Record saved Successfully", site.Alert());
 
                 var row = Targets().Last();
-                Assert.Equal("N|2024-02-28|2024-03-06|12.5|Nos", Vals(row, "isopening", "set_dt", "target_dt", "t7", "unit"));
+                Assert.Equal($"N|{set:yyyy-MM-dd}|{set.AddDays(7):yyyy-MM-dd}|12.5|Nos", Vals(row, "isopening", "set_dt", "target_dt", "t7", "unit"));
             }
             finally { Clean(); }
         }
@@ -270,6 +277,11 @@ namespace SiteTests
                 var row = Targets().Last();
                 Assert.Equal("A|8|2024-03-08|28", Vals(row, "isopening", "a7", "achievement_dt", "cum"));
                 Assert.NotNull(row["upd_dt"]);
+
+                site.Change("ddlULB", "101");   // Bally has no plant: nothing of Barasat's plant stays
+                Assert.Empty(site.Options("ddltarget_dt"));
+                Assert.Contains("value=\"0\"", site.Tag("txttarget_aspertender"));
+                Assert.Contains("value=\"Sq.m\"", site.Tag("txtunit"));
             }
             finally { Clean(); }
         }

@@ -7,6 +7,7 @@ namespace SiteTests
         [Theory]
         [InlineData("freshwaste_plantmaster.aspx")]
         [InlineData("")]
+        [InlineData("dashboard2.aspx")]
         public void PageOpenedWithoutLoginLandsOnLogin(string page)
         {
             var site = new Site();

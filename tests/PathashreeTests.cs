@@ -49,6 +49,18 @@ namespace SiteTests
         }
 
         [Fact]
+        public void BoxesShowTheSelectedRoadsFiguresSoOneCanBeChangedAlone()
+        {
+            var site = Site.Login("bally", "bally@123");
+            site.Get(Entry);
+            Assert.Contains("value=\"40\"", site.Tag("txtPopbenefited"));
+            site.Click("btnSave", new() { ["txtHHbenefited"] = "12" });
+            Assert.Equal(new object[] { 12, 40, 1 }, Saved(3001));
+            site.Click("btnSave", new() { ["txtAreabenefited"] = "2" });
+            Assert.Equal(new object[] { 12, 40, 2 }, Saved(3001));
+        }
+
+        [Fact]
         public void NumberThatDoesNotParseIsNotSaved()
         {
             var site = Site.Login("bally", "bally@123");
@@ -137,9 +149,14 @@ namespace SiteTests
             Assert.Equal(new[] { "Bally Road A", "Bally Road B", "Bally Road C", "Barasat Road D" },
                 site.Table("tableReport").Skip(1).Select(r => r[4]));
 
-            site.Click("btnExprotExcel", image: true);   // the administrator's workbook holds every ULB, whatever is chosen
-            Assert.Contains("Howrah_Schmeme Benefited Report.xlsx", site.Disposition);
+            site.Click("btnExprotExcel", image: true);
             Assert.Equal("Barasat Road D", site.Workbook()["E6"]);
+
+            site.Get(Report);   // unticked: the chosen ULB alone
+            site.Click("btnExprotExcel", new() { ["ddlULB"] = "102" }, image: true);
+            Assert.Contains("Barasat_Schmeme Benefited Report.xlsx", site.Disposition);
+            Assert.Equal("Barasat Road D", site.Workbook()["E3"]);
+            Assert.False(site.Workbook().ContainsKey("E4"));
         }
     }
 }

@@ -122,6 +122,8 @@ namespace SiteTests
         [Fact]
         public void MasterDetailExcelSendsEachDumpsiteBlockThenItsDays()
         {
+            Site.Exec("update scaleup_plan_legacywst_dtl set qnty_prcd_ontheday_inert=NULL where slno=1003");
+            Site.Exec("update scaleup_plan_legacywst_master set estm_qnty_tobe_processed_perday=NULL where slno=1002");
             var site = Open(MasterDetail);
             Assert.Null(site.Tag("btnShow"));
             site.Click("btnExprotExcel", new() { ["ddlULB"] = "101" }, image: true);
@@ -130,15 +132,19 @@ namespace SiteTests
             Assert.Equal("Daily Processing Report", sheet[4][0]);
             // Day 2: processed 20 of the daily 50 = 40%.
             Assert.Equal(new[] { "Bally", "T4 Alpha", "02/01/2001", "5000", "W2", "50", "20", "40", "2", "1", "2", "0.5", "5.5", "R2" }, sheet[7]);
+            // Day 3 has no processed quantity and Beta no daily target: those cells and the % stay empty.
+            Assert.Equal(new[] { "Bally", "T4 Alpha", "03/01/2001", "5000", "W3", "50", "", "", "2", "1", "3", "0.5", "6.5", "R3" }, sheet[8]);
             Assert.Equal("09/01/2001", sheet[14][2]);
-            Assert.Equal(new[] { "Bally", "T4 Beta", "3", "Agency B", "1000", "100", "20", "40", "31/12/2025", "31/03/2026", "" }, sheet[18].Take(11));
+            Assert.Equal(new[] { "Bally", "T4 Beta", "3", "Agency B", "1000", "100", "", "40", "31/12/2025", "31/03/2026", "" }, sheet[18].Take(11));
             Assert.Equal(new[] { "10/02/2001", "11/02/2001" }, new[] { sheet[21][2], sheet[22][2] });
+            Assert.Equal(new[] { "", "5", "" }, sheet[21].Skip(5).Take(3));
             Assert.False(sheet.ContainsKey(23));
         }
 
         [Fact]
         public void DailyExcelKeepsDateRangeAndMarksDumpsitesWithoutDaysNotReported()
         {
+            Site.Exec("update scaleup_plan_legacywst_dtl set qnty_prcd_ontheday_inert=NULL, qnty_disposd_ontheday_rdf=NULL, qnty_tobe_disposed_daily=NULL where slno=1003");
             var site = Open(Daily);
             site.Click("btnExprotExcel", new() { ["txtdate_report"] = "02/01/2001", ["txtdate_reportTo"] = "05/01/2001" }, image: true);
             var rows = Sheet(site, 16).Values.ToList();
@@ -146,6 +152,8 @@ namespace SiteTests
             Assert.Equal(new[] { "02/01/2001", "03/01/2001", "04/01/2001", "05/01/2001" }, alpha.Select(r => r[2]));
             // Day 2: 20 of 50 processed = 40%; disposed 2 + 1 + 2 = 5 of 10 = 50%.
             Assert.Equal(new[] { "Bally", "T4 Alpha", "02/01/2001", "5000", "W2", "50", "20", "40", "2", "1", "2", "0.5", "10", "5", "50", "R2" }, alpha[0]);
+            // Day 3 has no processed, RDF or disposal target figure: its total is 2 + 1 and both % stay empty.
+            Assert.Equal(new[] { "Bally", "T4 Alpha", "03/01/2001", "5000", "W3", "50", "", "", "2", "1", "", "0.5", "", "3", "", "R3" }, alpha[1]);
             var beta = Assert.Single(rows, r => r[1] == "T4 Beta");
             Assert.Equal(new[] { "Bally", "T4 Beta", "Not Reported", "1000", "", "20", "", "Not Reported" }, beta.Take(8));
             Assert.Equal("Not Reported", Assert.Single(rows, r => r[1] == "T4 Gamma")[2]);
@@ -154,13 +162,14 @@ namespace SiteTests
         [Fact]
         public void ShowBuildsWeeklyRdfTable()
         {
+            Site.Exec("update scaleup_plan_legacywst_dtl set qnty_disposd_ontheday_rdf=NULL where slno=1003");
             var site = Open(Daily);
             site.Click("btnShow");
             var rows = site.Table("tableReport");
             Assert.Equal(new[] { "Name of ULB", "Name of Dumpsite", "Week", "Target for Weekly RDF Disposal", "Quantity of RDF Disposed", "% of RDF Disposed" }, rows[0]);
-            // Alpha's 9 days: a full week (RDF 1..7 = 28 of 70) and the 2 days left (8 + 9 = 17 of 70).
+            // Alpha's 9 days: a full week (RDF 1..7 without day 3's = 25 of 70) and the 2 days left (8 + 9 = 17 of 70).
             Assert.Equal(new[] {
-                new List<string> { "Bally", "T4 Alpha", "01/01/2001 -- 07/01/2001", "70", "28", "40%" },
+                new List<string> { "Bally", "T4 Alpha", "01/01/2001 -- 07/01/2001", "70", "25", "35.71%" },
                 new List<string> { "Bally", "T4 Alpha", "08/01/2001 -- 09/01/2001", "70", "17", "24.29%" },
                 new List<string> { "Bally", "T4 Beta", "10/02/2001 -- 11/02/2001", "40", "4", "10%" } },
                 rows.Where(r => r[1].StartsWith("T4 ")));
