@@ -390,8 +390,8 @@ namespace sybevan
                     }
                     bool retAcheievecummulative_maxslno = double.TryParse(dtplant.Rows[0]["achievement_cumulative"].ToString(), out iAcheievecummulative_maxslno);
                     // This ParseExact runs before the TryParseExact check further down. A
-                    // malformed set date therefore throws here and is only logged, with no alert
-                    // shown. It only reaches this point when a previous row exists.
+                    // malformed set date therefore throws here, and the catch reports the record
+                    // as not saved. It only reaches this point when a previous row exists.
                     DateTime dtAchievemetdt = DateTime.ParseExact(txtset_dt.Text.Trim(), "dd/MM/yyyy", null);
                     if (!(dtplant.Rows[0]["target_dt"] == System.DBNull.Value))
                     {
@@ -459,7 +459,7 @@ namespace sybevan
                         dtSlno.Rows[0]["totrec"] = 0;
                     }
                     // The cast is UNSIGNED but the parse is int. A stored maximum above
-                    // int.MaxValue would throw here, and that exception is caught and only logged.
+                    // int.MaxValue would throw here, and the catch reports the record as not saved.
                     // Two concurrent saves can read the same maximum and produce the same slno.
                     strSlno = (int.Parse(dtSlno.Rows[0]["totrec"].ToString()) + 1).ToString();
                     strSlno = "0000000000".Substring(0, "0000000000".Length - strSlno.Length) + strSlno;
