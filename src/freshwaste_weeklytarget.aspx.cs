@@ -180,7 +180,7 @@ namespace sybevan
             var strTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy");
 
             txtset_dt.Text = strTime;
-            txttarget_dt.Text = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).AddDays(7).ToString("dd/MM/yyyy");
+            txtset_dt_TextChanged(this, EventArgs.Empty);
             // This throws if the plant list is empty. In btnSave_Click it runs outside the try
             // block, so that exception is not caught here.
             ddlplant_name.SelectedIndex = 0;

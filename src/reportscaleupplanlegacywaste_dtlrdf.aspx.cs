@@ -817,7 +817,7 @@ namespace sybevan
                                     }
                                     // Inert, good earth and RDF (columns 15 to 17); a missing one
                                     // counts as 0.
-                                    double w = 0, x = 0, y = 0, dblDisposalTarget = 0;
+                                    double w, x, y, dblDisposalTarget;
                                     double.TryParse(dtDtl.Rows[j][15].ToString(), out w);
                                     double.TryParse(dtDtl.Rows[j][16].ToString(), out x);
                                     double.TryParse(dtDtl.Rows[j][17].ToString(), out y);

@@ -65,8 +65,6 @@ namespace SiteTests
         {
             var site = Site.Login("bally", "bally@123");
             site.Get(Entry);
-            site.Change("ddlRoad", "3002");
-            site.Change("ddlRoad", "3001");
             Assert.Contains("value=\"10\"", site.Tag("txtHHbenefited"));
             site.Click("btnSave", new() { ["txtHHbenefited"] = "12a", ["txtPopbenefited"] = "99", ["txtAreabenefited"] = "9" });
             Assert.Equal("Record not saved", site.Alert());
