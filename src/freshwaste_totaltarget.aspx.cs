@@ -312,7 +312,7 @@ namespace sybevan
                 DataTable dt1 = objDataTransaction.SelectDataTable(strSql);
                 if (dt1.Rows.Count > 0)
                 {
-                    ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record already exist')", true);
+                    ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record already exist')", true);
                     return;
                 }
 
@@ -320,7 +320,7 @@ namespace sybevan
                 // must enter a real target. An achievement of "0" is accepted.
                 if (ddlplant_name.Text.Trim() == "" || txttarget_aspertender.Text.Trim() == "" || txttarget_aspertender.Text.Trim() == "0" || txtachievement_sofar.Text.Trim() == "")
                 {
-                    ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
+                    ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
                     return;
                 }
 
@@ -378,11 +378,11 @@ namespace sybevan
 
                 if (intSave > 0)
                 {
-                    ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record saved Successfully')", true);
+                    ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record saved Successfully')", true);
                 }
                 else
                 {
-                    ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                    ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
 
             }
@@ -390,7 +390,7 @@ namespace sybevan
             {
                 // Write Error in Log File
                 clsLogWriter.writeEx(ex, this);
-                ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 return;
             }
             // Reached only after the insert ran; a refused or failed save keeps the form as the
