@@ -33,8 +33,6 @@ namespace sybevan
             lblUser.Text = Session["name"].ToString();
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
-
                 clsContant.intTempSlNo = 1;
 
                 LoadULB();
@@ -222,7 +220,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext context = HttpContext.Current;                
                 Response.Redirect("~/default.aspx", false);
             }
             catch (Exception ex)

@@ -170,7 +170,6 @@ namespace sybevan
             if (!IsPostBack)
             {
 
-                HttpContext context = HttpContext.Current;
                 // The shared serial counter is reset only on first load, not on postback.
                 clsContant.intTempSlNo = 1;
                 LoadULB();
@@ -339,7 +338,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext context = HttpContext.Current;
                 Response.Redirect("~/default.aspx", false);
 
             }
@@ -355,12 +353,8 @@ namespace sybevan
         protected void btnExprotExcel_Click(object sender, EventArgs e)
         {
             DataTable dtbl = null;
-            DataTable dtblcc = null;
-            int InstPopCnt = 0;
 
             string str = "";
-
-            string StrVaccinNm = "";
 
             // The all-ULB choice counts only when its checkbox is visible, which LockControls
             // allows for administrator names only; otherwise the data is limited to the selected
@@ -457,7 +451,7 @@ namespace sybevan
 
                 return Dt;
             }
-            catch (Exception exError)
+            catch (Exception)
             {
                 // Input without two slashes, or a year part shorter than 4 characters, is returned
                 // unchanged.
@@ -516,7 +510,7 @@ namespace sybevan
 
                 return Dt;
             }
-            catch (Exception exError)
+            catch (Exception)
             {
                 return Dt;
             }
@@ -527,12 +521,8 @@ namespace sybevan
         protected void btnShow_Click(object sender, EventArgs e)
         {
             DataTable dtbl = null;
-            DataTable dtblcc = null;
-            int InstPopCnt = 0;
 
             string str = "";
-
-            string StrVaccinNm = "";
 
             // The checkbox has to be visible as well as checked, so a non-administrator cannot ask
             // for every ULB by posting a checked value.
@@ -567,20 +557,6 @@ namespace sybevan
                 {
                     //Create the worksheet
                     ExcelWorksheet ws = pckg.Workbook.Worksheets.Add("Legacy Waste - Progress Report");
-
-                    // The time is converted to India Standard Time, which needs that zone to exist
-                    // on the server; otherwise FindSystemTimeZoneById throws and the catch logs
-                    // it.
-                    DateTime tm = DateTime.UtcNow;
-                    TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-
-
-                    String Dt = TimeZoneInfo.ConvertTimeFromUtc(tm, INDIAN_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
-                    // With the dd/MM/yyyy HH:mm:ss format, the first 10 characters are the date
-                    // and the rest is a space followed by the time.
-                    string dt1 = Dt.Trim().Substring(10);
-                    Dt = Dt.Trim().Substring(0, 10);
-
 
                     // i is the current worksheet row, starting at 1 for the title; EPPlus rows and
                     // columns start at 1.
@@ -892,33 +868,10 @@ namespace sybevan
         {
             try
             {
-
-
-
-                DateTime tm = DateTime.UtcNow;
-                TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-
-
-                String Dt = TimeZoneInfo.ConvertTimeFromUtc(tm, INDIAN_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
-                string dt1 = Dt.Trim().Substring(10);
-                Dt = Dt.Trim().Substring(0, 10);
-
-
-                int i = 1;
-                int j = 1;
-
-
-
-                //----------------------------------------------------------
-                DataTable tbl = null;
-
                 if (dtExelData.Rows.Count > 0)
                 {
-                    // i is advanced here but never used for the HTML table.
-                    i = i + 1;
                     //----------------------------------------------------------------------
                     //----------------Head Title--------------------------------------------
-                    HtmlTable hT = new HtmlTable();
                     HtmlTableRow hTR = new HtmlTableRow();
                     HtmlTableCell hTC1 = new HtmlTableCell();
                     hTC1.InnerText = "Name of ULB";
@@ -995,8 +948,6 @@ namespace sybevan
                     tableReport.Rows.Add(hTR);
                     //-------------------Head Title----------------------------------------
                     //----------------------------------------------------------------------
-                    i = i + 1;
-                    int StrTempi = i;
 
                     for (int k = 0; k < dtExelData.Rows.Count; k++)
                     {

@@ -168,7 +168,6 @@ namespace sybevan
 
             if (!IsPostBack)
             {
-                HttpContext ContextCurent = HttpContext.Current;
                 // The shared serial counter is reset on the first load only.
                 clsContant.intTempSlNo = 1;
                 LoadULB();
@@ -324,7 +323,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext ContextCurent = HttpContext.Current;
                 Response.Redirect("~/default.aspx", false);
             }
             catch (Exception ex)
@@ -336,10 +334,7 @@ namespace sybevan
         protected void btnExprotExcel_Click(object sender, EventArgs e)
         {
             DataTable dtExelData = null;
-            DataTable dt = null;
-            int intdays = 0;
             string strULB = "";
-            string strDumpsiteNm = "";
 
             // The all-ULB query applies only when the checkbox is both visible and checked.
             // LockControls shows the checkbox only to the two administrator names, so other users
@@ -404,7 +399,7 @@ namespace sybevan
                 strNewDateTime = strDate[1] + "/" + strDate[0] + "/" + strDate[2];
                 return strNewDateTime;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strNewDateTime;
             }
@@ -431,7 +426,7 @@ namespace sybevan
                 strNewDateTime =  strDate[2] + "-" + strDate[0] + "-" + strDate[1];
                 return strNewDateTime;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strNewDateTime;
             }
@@ -439,10 +434,7 @@ namespace sybevan
         protected void btnShow_Click(object sender, EventArgs e)
         {
             DataTable dtExelData = null;
-            DataTable dt = null;
-            int intdays = 0;
             string strULB = "";
-            string strDumpsiteNm = "";
 
             // This uses the same scope rule as the export: every ULB only when the checkbox is
             // visible and checked, otherwise only the selected ULB.
@@ -472,10 +464,6 @@ namespace sybevan
                 using (ExcelPackage excel = new ExcelPackage())
                 {
                     ExcelWorksheet worksheet = excel.Workbook.Worksheets.Add("Legacy Waste - Progress Report");
-                    TimeZoneInfo INDIA_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                    string strCurrentDate = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIA_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
-                    string strFileTime = strCurrentDate.Trim().Substring(10);
-                    strCurrentDate = strCurrentDate.Trim().Substring(0, 10);
                     int rowIndex = 1;
                     int colIndex = 1;
                     // Widths are set only for columns 1 to 12. Columns 13 to 17 keep the default
@@ -815,17 +803,8 @@ namespace sybevan
         {
             try
             {
-                TimeZoneInfo INDIA_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                string strCurrentDate = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIA_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
-                string strFileTime = strCurrentDate.Trim().Substring(10);
-                strCurrentDate = strCurrentDate.Trim().Substring(0, 10);
-                int rowIndex = 1;
-                int colIndex = 1;
-
                 if (dtExelData.Rows.Count > 0)
                 {
-                    rowIndex = rowIndex + 1;
-                    HtmlTable htmlTable = new HtmlTable();
                     HtmlTableRow row = new HtmlTableRow();
                     HtmlTableCell c1 = new HtmlTableCell();
                     c1.InnerText = "Name of ULB";
@@ -880,8 +859,6 @@ namespace sybevan
                     row.Cells.Add(c17);
                     tableReport.Rows.Add(row);
 
-                    rowIndex = rowIndex + 1;
-                    int start = rowIndex;
                     for (int i = 0; i < dtExelData.Rows.Count; i++)
                     {
                         double dblqntyprocdtilldt = 0;
@@ -1069,8 +1046,6 @@ namespace sybevan
                         
                         
                         tableReport.Rows.Add(rowx);
-
-                        rowIndex = rowIndex + 1;
                     }
                                
                 }

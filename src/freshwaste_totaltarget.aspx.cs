@@ -45,8 +45,6 @@ namespace sybevan
 
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
-               
                 clsContant.intTempSlNo = 1;
                 
                 // The order matters: LockControls may change the selected ULB, and the component
@@ -194,9 +192,6 @@ namespace sybevan
         }
         private void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            string INDIANTIME = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy");
-
             // Throws if the plant list is empty. Here that happens only after the save's try
             // block, so the exception is not caught.
             ddlplant_name.SelectedIndex = 0;
@@ -228,7 +223,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext context = HttpContext.Current;
                 Response.Redirect("~/default.aspx", false);
             }
             catch (Exception ex)
@@ -274,7 +268,7 @@ namespace sybevan
                 strLocalDateTime = strDate[1] + "/" + strDate[0] + "/" + strDate[2] + "";
                 return strLocalDateTime;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strLocalDateTime;
             }
@@ -294,7 +288,7 @@ namespace sybevan
                 strMysqlDateTime = strDate[2] + "-" + strDate[0] + "-" + strDate[1] + "";
                 return strMysqlDateTime;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strMysqlDateTime;
             }
@@ -519,7 +513,6 @@ namespace sybevan
                 // The unit is read by type and code together. If there is no match, the box stays
                 // empty and the unit is stored as NULL.
                 DataTable dtblBlok = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + MySqlHelper.EscapeString(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='" + MySqlHelper.EscapeString(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'");
-                List<ListItem> listBlok = new List<ListItem>();
                 if (dtblBlok.Rows.Count > 0)
                 {
                     txtunit.Text = dtblBlok.Rows[0]["unit"].ToString();

@@ -46,7 +46,6 @@ namespace sybevan
             lblUser.Text = Session["name"].ToString();
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
                 // The order matters. LockControls looks up the user's town by text, so the town
                 // list must be filled first. LoadPlant then reads the town LockControls selected.
@@ -186,8 +185,6 @@ namespace sybevan
 
         private void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            string entry_dt = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy");
             ddlplant_name.SelectedIndex = 0;
             txtunit.Text = "";
             txttarget_7days.Text = "0";
@@ -216,7 +213,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext context = HttpContext.Current;
                 // Passing false lets the current page finish its lifecycle before the browser
                 // follows the redirect.
                 Response.Redirect("~/default.aspx", false);
@@ -311,7 +307,6 @@ namespace sybevan
             try
             {
                 double targetTender = 0;
-                double openingCumulative = 0;
                 double AchivementCumulative = 0;
 
                 // The isopening='Y' row holds the tender target and the opening cumulative.
@@ -320,8 +315,7 @@ namespace sybevan
                 DataTable dtblTarget = objDataTransaction.SelectDataTable(strTarget);
                 if (dtblTarget.Rows.Count > 0)
                 {
-                    bool res = double.TryParse(dtblTarget.Rows[0]["target_aspertender"].ToString(), out targetTender);
-                    bool res1 = double.TryParse(dtblTarget.Rows[0]["achievement_cumulative"].ToString(), out openingCumulative);
+                    double.TryParse(dtblTarget.Rows[0]["target_aspertender"].ToString(), out targetTender);
                 }
                 else
                 {
@@ -351,7 +345,7 @@ namespace sybevan
                 DataTable dtblTargetDtl = objDataTransaction.SelectDataTable(strTargetDtl);
                 if (dtblTargetDtl.Rows.Count > 0)
                 {
-                    bool resT = double.TryParse(dtblTargetDtl.Rows[0]["achievement_cumulative"].ToString(), out AchivementCumulative);
+                    double.TryParse(dtblTargetDtl.Rows[0]["achievement_cumulative"].ToString(), out AchivementCumulative);
                 }
 
                 // The test is strictly greater than, so a cumulative equal to the target still
@@ -364,11 +358,11 @@ namespace sybevan
 
                 double total_AchivementCumulative = 0;
                 double target_7Days = 0;
-                bool resf = double.TryParse(AchivementCumulative.ToString().Trim(), out total_AchivementCumulative);
+                double.TryParse(AchivementCumulative.ToString().Trim(), out total_AchivementCumulative);
                 // Unparsable text leaves target_7Days at 0, so it adds nothing. For example, with
                 // target 50 and cumulative 40, a weekly 15 gives 55 and is refused, while 10 gives
                 // 50 and is accepted.
-                bool resq = double.TryParse(txtachievement_7days.Text.Trim(), out target_7Days);
+                double.TryParse(txtachievement_7days.Text.Trim(), out target_7Days);
                 total_AchivementCumulative = total_AchivementCumulative + target_7Days;
                 if (total_AchivementCumulative > targetTender)
                 {
@@ -392,7 +386,6 @@ namespace sybevan
                     return;
                 }
 
-                DataTable chkDataExisting = new DataTable();
                 TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
                 string timeStamp = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("yyyy-MM-dd HH:mm:ss");
 
@@ -556,7 +549,6 @@ namespace sybevan
                 txtunit.Text = "";
 
                 DataTable dtbPs = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + Esc(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'");
-                List<ListItem> coll = new List<ListItem>();
                 if (dtbPs.Rows.Count > 0)
                 {
                     txtunit.Text = dtbPs.Rows[0]["unit"].ToString();
@@ -580,9 +572,9 @@ namespace sybevan
                     ddltarget_dt.Items.Clear();
                 if (dtblTarget.Rows.Count > 0)
                 {
-                    bool res = double.TryParse(dtblTarget.Rows[0]["target_aspertender"].ToString(), out targetTender);
+                    double.TryParse(dtblTarget.Rows[0]["target_aspertender"].ToString(), out targetTender);
                     txttarget_aspertender.Text = targetTender.ToString();
-                    bool res1 = double.TryParse(dtblTarget.Rows[0]["achievement_cumulative"].ToString(), out AchivementCumulative);
+                    double.TryParse(dtblTarget.Rows[0]["achievement_cumulative"].ToString(), out AchivementCumulative);
                     txtlastachievement.Text = AchivementCumulative.ToString();
                 }
 
@@ -636,12 +628,12 @@ namespace sybevan
                     // the opening cumulative set above.
                     if (dtblGpDtl.Rows[0]["isopening"].ToString() == "A")
                     {
-                        bool res3 = double.TryParse(dtblGpDtl.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
+                        double.TryParse(dtblGpDtl.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
                         txtlastachievement.Text = last_achivement.ToString();
                     }
                     else if (dtblGpDtl.Rows[0]["isopening"].ToString() == "N")
                     {
-                        bool res4 = double.TryParse(dtblGpDtl_L.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
+                        double.TryParse(dtblGpDtl_L.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
                         txtlastachievement.Text = last_achivement.ToString();
                     }
 
@@ -654,7 +646,7 @@ namespace sybevan
                             lblAchivementValidation.Text = "Achivement already entered";
                             if (dtblGpDtl.Rows[0]["achievement_7days"] != DBNull.Value)
                             {
-                                bool res2 = double.TryParse(dtblGpDtl.Rows[0]["achievement_7days"].ToString(), out achivement7days);
+                                double.TryParse(dtblGpDtl.Rows[0]["achievement_7days"].ToString(), out achivement7days);
                                 txtachievement_7days.Text = achivement7days.ToString();
                             }
                         }

@@ -40,7 +40,6 @@ namespace sybevan
             lblUser.Text = Session["name"].ToString();            
             if (!IsPostBack)
             {
-                HttpContext curContext = HttpContext.Current;
                 // clsContant.intTempSlNo is static, so this reset applies to every user of the
                 // application, not just to this session.
                 clsContant.intTempSlNo = 1;
@@ -209,7 +208,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext curContext = HttpContext.Current;
                 Response.Redirect("~/default.aspx", false);
             }
             catch (Exception objEx)
@@ -335,7 +333,6 @@ namespace sybevan
             try
             {
                 double iTargetAspertender = 0;
-                double iAcheievecummulative = 0;
                 double iAcheievecummulative_maxslno = 0;
                 // The opening row (isopening='Y') holds the total target for this plant and
                 // component. A weekly target cannot be saved until that row exists.
@@ -348,8 +345,7 @@ namespace sybevan
                 }
                 // If the total is blank or not numeric, TryParse leaves iTargetAspertender at 0.
                 // Any positive latest achievement then trips the "Target already achieved" check.
-                bool retTargetAspertender = double.TryParse(dtplantplantotaltarget.Rows[0]["target_aspertender"].ToString(), out iTargetAspertender);
-                bool retAcheievecummulative = double.TryParse(dtplantplantotaltarget.Rows[0]["achievement_cumulative"].ToString(), out iAcheievecummulative);                
+                double.TryParse(dtplantplantotaltarget.Rows[0]["target_aspertender"].ToString(), out iTargetAspertender);
 
                 
                 
@@ -388,7 +384,7 @@ namespace sybevan
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('First enter acheivement for previous target')", true);
                         return;
                     }
-                    bool retAcheievecummulative_maxslno = double.TryParse(dtplant.Rows[0]["achievement_cumulative"].ToString(), out iAcheievecummulative_maxslno);
+                    double.TryParse(dtplant.Rows[0]["achievement_cumulative"].ToString(), out iAcheievecummulative_maxslno);
                     // This ParseExact runs before the TryParseExact check further down. A
                     // malformed set date therefore throws here, and the catch reports the record
                     // as not saved. It only reaches this point when a previous row exists.
@@ -628,7 +624,6 @@ namespace sybevan
                 // If no row matches, the unit stays empty, and the insert then stores NULL for
                 // unit.
                 DataTable dtplant = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + EscapeSql(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='"+EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim())+"'");
-                List<ListItem> lstulb = new List<ListItem>();
                 if (dtplant.Rows.Count > 0)
                 {
                     txtunit.Text = dtplant.Rows[0]["unit"].ToString();

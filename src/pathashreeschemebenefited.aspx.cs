@@ -32,7 +32,6 @@ namespace sybevan
 
             if (!IsPostBack)
             {
-                HttpContext ctx = HttpContext.Current;
                 // Resets a shared static counter. Being static, it is shared by every request in
                 // the application, not just this user.
                 clsContant.intTempSlNo = 1;
@@ -150,11 +149,6 @@ namespace sybevan
 
         private void SetZero()
         {
-            // Throws on a host without this time zone id; the caller's catch handles it only in
-            // btnSave_Click.
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-            string strExitingDate = indianTime.ToString("dd/MM/yyyy");
             txtagncy_nm.Text = "";
             txtexecrdlngth.Text = "";
             txtHHbenefited.Text = "0";
@@ -262,7 +256,6 @@ namespace sybevan
                 // or moved between towns yields no row and the boxes keep the blank and zero
                 // defaults set just above.
                 DataTable dtgscm2 = objDataTransaction.SelectDataTable(@"select impl_agency,exe_total,hh_benefited,pop_benefited,area_benefited from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and wk_name='" + SqlEscape(ddlRoad.SelectedItem.Text.Trim()) + "' and slno='" + SqlEscape(ddlRoad.SelectedValue.ToString()) + @"'");
-                List<ListItem> collDistric2 = new List<ListItem>();
                 if (dtgscm2.Rows.Count > 0)
                 {
                     // Boxes for NULL columns keep the defaults set above instead of showing an
@@ -318,7 +311,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext ctx = HttpContext.Current;
                 // Redirect with false lets the rest of the page lifecycle run, so no abort
                 // exception is raised.
                 Response.Redirect("~/default.aspx", false);

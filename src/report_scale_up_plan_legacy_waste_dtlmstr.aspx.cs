@@ -42,7 +42,6 @@ namespace sybevan
             lblUser.Text = HttpContext.Current.Session["name"].ToString();
 			if (!IsPostBack)
             {
-                HttpContext objContext = HttpContext.Current;
                 // This shared counter is reset only on the first load of the page, not on
                 // postbacks.
                 clsContant.intTempSlNo = 1;
@@ -190,7 +189,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext objContext = HttpContext.Current;
                 Response.Redirect("~/default.aspx",false);
             }
             catch (Exception ex)
@@ -334,13 +332,6 @@ namespace sybevan
                     //Create the worksheet
                     ExcelWorksheet ws = pck.Workbook.Worksheets.Add("Legacy Waste - Progress Report");
 
-                    // Timestamp uses India Standard Time whatever the server's own zone. The time
-                    // value is computed but not written to the sheet.
-                    TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                    string strDateTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
-                    string strTime = strDateTime.Trim().Substring(10);
-                    strDateTime = strDateTime.Trim().Substring(0, 10);
-                    
                     int rowCount = 1;
                     int columnCount = 1;
 					
@@ -700,18 +691,8 @@ namespace sybevan
         {
             try
             {
-                TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                string strDateTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
-                string strTime = strDateTime.Trim().Substring(10);
-                strDateTime = strDateTime.Trim().Substring(0, 10);
-
-                int rowCount = 1;
-                int columnCount = 1;
-
                 if (dtExelData.Rows.Count > 0)
                 {
-                    rowCount = rowCount + 1;
-					HtmlTable tbl = new HtmlTable();
 					HtmlTableRow trHead = new HtmlTableRow();
 					HtmlTableCell tcULB = new HtmlTableCell();
 					tcULB.InnerText = "Name of ULB";
@@ -765,7 +746,6 @@ namespace sybevan
 					trHead.Cells.Add(tcmoisture);
 					trHead.Cells.Add(tcTotalQnty);
 					tableReport.Rows.Add(trHead);
-                    rowCount = rowCount + 1;
 					
 					double dblQntyTotPrec;
 					double dblQntyProcdYday;
@@ -975,7 +955,6 @@ namespace sybevan
                         tr.Cells.Add(tcTotalQntyValue);
 
                         tableReport.Rows.Add(tr);
-                        rowCount = rowCount + 1;
                     }
                 }
             }

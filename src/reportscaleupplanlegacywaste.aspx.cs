@@ -54,7 +54,6 @@ namespace sybevan
             {
                 // This is reset only on first load, not on postbacks.
                 clsContant.intTempSlNo = 1;
-                HttpContext context = HttpContext.Current;
                 LoadULB();
                 LockControls();
               
@@ -216,7 +215,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext context = HttpContext.Current;
                 // false lets the request finish normally instead of aborting the thread, so the
                 // catch is not hit by the redirect.
                 Response.Redirect("~/default.aspx", false);
@@ -323,7 +321,7 @@ namespace sybevan
                 strDate = o_date2[1] + "/" + o_date2[0] + "/" + o_date2[2];
                 return strDate;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strDate;
             }
@@ -355,7 +353,7 @@ namespace sybevan
                 strDate = o_date2[2] + "-" + o_date2[0] + "-" + o_date2[1];
                 return strDate;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strDate;
             }
@@ -383,19 +381,6 @@ namespace sybevan
                 {
                     //Create the worksheet
                     ExcelWorksheet ws = pck.Workbook.Worksheets.Add("Scale Up Plan - Detail Report");
-
-                    TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-
-                    // Time is converted from UTC to India Standard Time so the stamp does not
-                    // depend on the server's zone. strTIME has the form "dd/MM/yyyy HH:mm:ss". The
-                    // first 10 characters are the date, and Substring(10) keeps the leading space
-                    // before the time.
-                    string strTIME = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).
-                 ToString("dd/MM/yyyy HH:mm:ss");
-
-                    string strTimeReport = "", strDateReport = "";
-                    strTimeReport = strTIME.Trim().Substring(10);
-                    strDateReport = strTIME.Trim().Substring(0, 10);
 
                     int intSNO = 1;
                     int intRow = 1;

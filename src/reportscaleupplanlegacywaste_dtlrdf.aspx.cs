@@ -38,7 +38,6 @@ namespace sybevan
 
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
                 // The shared serial counter is reset only on the first GET, not on postbacks.
                 clsContant.intTempSlNo = 1;
                 LoadULB();
@@ -148,7 +147,6 @@ namespace sybevan
         {
             try
             {
-                HttpContext context = HttpContext.Current;
                 // endResponse false lets the request finish normally, with no thread abort.
                 Response.Redirect("~/default.aspx", false);
             }
@@ -189,23 +187,6 @@ namespace sybevan
         {
             try
             {
-                // Report time is taken in India Standard Time, not server time;
-                // FindSystemTimeZoneById throws if the Windows zone id is not installed, and the
-                // catch below logs it.
-                TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-                // The format is fixed-width, so the first 10 characters are the date and the
-                // remainder from index 10 is the time with a leading space, e.g. "05/03/2024
-                // 14:20:07" gives "05/03/2024" and " 14:20:07".
-                string strRepDate = indianTime.ToString("dd/MM/yyyy HH:mm:ss");
-                string strRepTime = (strRepDate.Trim()).Substring(10);
-                strRepDate = (strRepDate.Trim()).Substring(0, 10);
-
-                int intRowCnt = 1;
-                int intTempSlNo = 1;
-                intRowCnt++;
-
-                HtmlTable tblData = new HtmlTable();
                 HtmlTableRow row00 = new HtmlTableRow();
 
                 HtmlTableCell r001 = new HtmlTableCell();
@@ -241,9 +222,6 @@ namespace sybevan
                 row00.Cells.Add(r006);
 
                 tableReport.Rows.Add(row00);
-                intRowCnt++;
-
-                int intCnt = intRowCnt;
 
                 // Groups detail rows by ULB and dumpsite, and the third column holds the number of
                 // daily rows for each pair. Every group below is cut into consecutive 7-row weeks.
@@ -355,7 +333,6 @@ namespace sybevan
                                     r12.Cells.Add(r1203);
                                     tableReport.Rows.Add(r12);
                                 }
-                                intRowCnt++;
                             }
                         }
                         else
@@ -433,7 +410,6 @@ namespace sybevan
                                 // The offset advances even when a chunk returns no rows, which
                                 // keeps later weeks aligned to multiples of 7.
                                 intTemp = intTemp + 7;
-                                intRowCnt++;
                             }
 
                             // The trailing rows after the full weeks form one shorter final week,
@@ -506,7 +482,6 @@ namespace sybevan
                                     r12.Cells.Add(r1203);
                                     tableReport.Rows.Add(r12);
                                 }
-                                intRowCnt++;
                             }
                         }
                     }
@@ -560,7 +535,7 @@ namespace sybevan
                 strDateTime2 = strDT[1] + "/" + strDT[0] + "/" + strDT[2];
                 return strDateTime2;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Input with fewer than three '/' parts, or a year part shorter than 4 characters,
                 // is returned as given.
@@ -588,7 +563,7 @@ namespace sybevan
                 strDateTime2 = strDT[2] + "-" + strDT[0] + "-" + strDT[1];
                 return strDateTime2;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return strDateTime2;
             }
@@ -596,11 +571,6 @@ namespace sybevan
 
         protected void btnShow_Click(object sender, System.EventArgs e)
         {
-            DataTable dtMaster = null;
-            DataTable dtMasterDtl = null;
-            int intExeclFlag = 0;
-            string strSQLMaster = "";
-            string strSQLMasterDtl = "";
             ExportToHtmlTable();
         }
 
@@ -611,13 +581,7 @@ namespace sybevan
                 using (ExcelPackage excelPackage = new ExcelPackage())
                 {
                     ExcelWorksheet worksheet = excelPackage.Workbook.Worksheets.Add("Scale Up Plan - Daily Report");
-                    TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                    DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-                    string strRepDate = indianTime.ToString("dd/MM/yyyy HH:mm:ss");
-                    string strRepTime = (strRepDate.Trim()).Substring(10);
-                    strRepDate = (strRepDate.Trim()).Substring(0, 10);
                     int intRowNo = 1;
-                    int intTempSlNo = 1;
                     // Widths cover columns 1 to 10 only; columns 11 to 16 keep the default width.
                     worksheet.Column(1).Width = 20;
                     worksheet.Column(2).Width = 24;
@@ -707,7 +671,6 @@ namespace sybevan
                             {
                                 // Detail columns are read by position, not by name. Inserting or
                                 // reordering table columns shifts every index used in this loop.
-                                int intStartRow = intRowNo;
                                 for (int j = 0; j < dtDtl.Rows.Count; j++)
                                 {
                                     if (dtDtl.Rows[j][2] != System.DBNull.Value)
@@ -748,7 +711,7 @@ namespace sybevan
                                         dblPercent = ((double.Parse(dtDtl.Rows[j][9].ToString()) / (double.Parse(dtExelData.Rows[i][41].ToString()))) * 100);
                                         dblPercent = Math.Round(dblPercent, 2);
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
                                         clsLogWriter.writeExMsg(Convert.ToString(worksheet.Cells[intRowNo, 1].Value), this);
                                         clsLogWriter.writeExMsg(Convert.ToString(worksheet.Cells[intRowNo, 2].Value), this);

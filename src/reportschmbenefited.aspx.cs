@@ -367,17 +367,6 @@ namespace sybevan
                 {
                     //Create the worksheet
                     ExcelWorksheet ws = pack.Workbook.Worksheets.Add("Pathashree Urban-Scheme Benefited");
-                    // The timestamp is taken in India Standard Time no matter what time zone the
-                    // server uses. FindSystemTimeZoneById throws if that zone id is missing on the
-                    // host.
-                    TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                    DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-                    string strDate = indianTime.ToString("dd/MM/yyyy HH:mm:ss");
-                    // The format "dd/MM/yyyy HH:mm:ss" is 19 characters long. Everything from
-                    // index 10 on is the space and the time, and the first 10 characters are the
-                    // date.
-                    string strTime = strDate.Trim().Substring(10);
-                    strDate = strDate.Trim().Substring(0, 10);
 
                     int intRowStart = 1;
                     int intColStart = 1;
