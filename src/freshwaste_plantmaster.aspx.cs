@@ -90,15 +90,15 @@ namespace sybevan
             try
             {
                 DataTable objDT = objDataTransaction.SelectDataTable("select * from ulb_master order by ulb_name");
-                List<ListItem> minems = new List<ListItem>();
+                List<ListItem> listULB = new List<ListItem>();
                 if (objDT.Rows.Count > 0)
                 {
                     ddlULB.Items.Clear();
                     for (int i = 0; i < objDT.Rows.Count; i++)
                     {
-                        minems.Add(new ListItem(objDT.Rows[i]["ulb_name"].ToString(), objDT.Rows[i]["ulb_code"].ToString()));
+                        listULB.Add(new ListItem(objDT.Rows[i]["ulb_name"].ToString(), objDT.Rows[i]["ulb_code"].ToString()));
                     }
-                    ddlULB.Items.AddRange(minems.ToArray());
+                    ddlULB.Items.AddRange(listULB.ToArray());
                     ddlULB.SelectedIndex = 0;
                 }
             }
@@ -230,7 +230,7 @@ namespace sybevan
         protected void btnReport_Click(object sender, EventArgs e)
         {
         }
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -319,7 +319,7 @@ namespace sybevan
                 }
 
                 DataTable objdt = new DataTable();
-                string stringSubject = "";
+                string strSlno = "";
                 objdt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM freshwaste_plantmaster");
                 if (objdt != null)
                 {
@@ -327,8 +327,8 @@ namespace sybevan
                     {
                         objdt.Rows[0]["totrec"] = 0;
                     }
-                    stringSubject = (int.Parse(objdt.Rows[0]["totrec"].ToString()) + 1).ToString();
-                    stringSubject = "0000000000".Substring(0, "0000000000".Length - stringSubject.Length) + stringSubject;
+                    strSlno = (int.Parse(objdt.Rows[0]["totrec"].ToString()) + 1).ToString();
+                    strSlno = "0000000000".Substring(0, "0000000000".Length - strSlno.Length) + strSlno;
                 }
 
                 TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
@@ -337,7 +337,7 @@ namespace sybevan
                 string ins_dt = indianTime.ToString("yyyy-MM-dd HH:mm:ss");
 
                 strsql = "Insert into freshwaste_plantmaster(slno,ulb_code,ulb_name,plant_name,capacity,civil_work_aafs_memo_no,civil_work_aafs_memo_dt,civil_work_aafs_amt,tender_called,tender_finalized,tender_finalized_call,tender_no,tender_dt,tender_amt,no_of_participants,L1_bidder_nm,wkord_issued,wkord_no,wkord_dt,wkord_amt,install_tranformer_plant,timeline_asper_wkord,timeline_tentative,electrical_work_aafs_memo_no,electrical_work_aafs_memo_dt,electrical_work_aafs_amt,tender_called_electrical,tender_finalized_electrical,tender_finalized_call_electrical,tender_no_electrical,tender_dt_electrical,tender_amt_electrical,no_of_participants_electrical,L1_bidder_nm_electrical,wkord_issued_electrical,wkord_no_electrical,wkord_dt_electrical,wkord_amt_electrical,timeline_asper_wkord_electrical,timeline_tentative_electrical,agncy_nm_civil,agncy_nm_electrical,implementing_authority,remarks,ins_dt) values(";
-                strsql = strsql + "'" + stringSubject.Trim() + "',";
+                strsql = strsql + "'" + strSlno.Trim() + "',";
                 strsql = strsql + "'" + ddlULB.SelectedValue.ToString().Trim().Replace("'", "").Replace("\\", "") + "',";
                 strsql = strsql + "'" + ddlULB.SelectedItem.ToString().Trim().Replace("'", "").Replace("\\", "") + "',";
                 strsql += txtplant_name.Text.Equals("") ? "NULL," : "'" + txtplant_name.Text.Replace("'", "").Replace("\\", "").Trim() + "',";

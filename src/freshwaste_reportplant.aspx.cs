@@ -382,7 +382,7 @@ namespace sybevan
         }
 
         // Convert Date from dd/MM/yyyy to yyyy/MM/dd
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -612,17 +612,17 @@ namespace sybevan
                         //-------------------Head Title----------------------------------------
                         //----------------------------------------------------------------------
                         i = i + 1;
-                        // StrTempi records the first row under the title, so the final styling
+                        // intStartRow records the first row under the title, so the final styling
                         // covers everything written after it.
-                        int StrTempi = i;
-                        string strULB = "";
+                        int intStartRow = i;
+                        string strPlantNo = "";
                         for (int k = 0; k < dtExelData.Rows.Count; k++)
                         {
 
-                            // strULB holds the last plant number seen, not a ULB; rows are sorted
+                            // strPlantNo holds the last plant number seen; rows are sorted
                             // by slno_plantno, so a new plant block starts only when that number
                             // changes.
-                            if (dtExelData.Rows[k]["slno_plantno"].ToString() != strULB.ToString())
+                            if (dtExelData.Rows[k]["slno_plantno"].ToString() != strPlantNo)
                             {
                                 //----------------Head Title--------------------------------------------
                                 //-------------------------------------------------------------------
@@ -737,7 +737,7 @@ namespace sybevan
 
                                 //-------------------Head Title----------------------------------------
                                 //----------------------------------------------------------------------
-                                strULB = dtExelData.Rows[k]["slno_plantno"].ToString();
+                                strPlantNo = dtExelData.Rows[k]["slno_plantno"].ToString();
                             }
 
 
@@ -796,9 +796,9 @@ namespace sybevan
                         }
 
 
-                        // StrTempi is the first row after the title, so borders, wrapping and
+                        // intStartRow is the first row after the title, so borders, wrapping and
                         // centring cover every header and data row, but only the first 12 columns.
-                        using (ExcelRange Rng = ws.Cells[StrTempi, 1, i - 1, 12])
+                        using (ExcelRange Rng = ws.Cells[intStartRow, 1, i - 1, 12])
                         {
 
 
@@ -953,19 +953,19 @@ namespace sybevan
                     {
                         // Totals are reset for each master row, so each dumpsite row shows only
                         // its own sums.
-                        double dbldailyprocqnty = 0;
+                        double dblqntyprocdtilldt = 0;
 
-                        double dbltendelprocqnty = 0;
-                        double dbldailyprocqnty1 = 0;
+                        double dblestmqntytobeprocessed = 0;
+                        double dbldailyqntyprocessed = 0;
                         double dbltotalprocqntypertill = 0;
                         double dblpercentage = 0;
 
                         double dblinert = 0, dblgoodearth = 0, dblrdf = 0;
 
-                        double dbltotalprocqnty = 0, dbltotalMoistureContant =0;
+                        double dblDisposeTotal = 0, dbltotalMoistureContant =0;
                         if (dtExelData.Rows[k]["qntyprocdtilldt"] != DBNull.Value)
                         {
-                            dbldailyprocqnty = Double.Parse(dtExelData.Rows[k]["qntyprocdtilldt"].ToString());
+                            dblqntyprocdtilldt = Double.Parse(dtExelData.Rows[k]["qntyprocdtilldt"].ToString());
                         }
 
                         // Column 2 of the master row is used as the ULB name and column 3 as the
@@ -980,7 +980,7 @@ namespace sybevan
 
                             if (dtbl.Rows[0][1] != DBNull.Value)
                             {
-                                dbldailyprocqnty1 = Double.Parse(dtbl.Rows[0][1].ToString());
+                                dbldailyqntyprocessed = Double.Parse(dtbl.Rows[0][1].ToString());
                             } 
 
 
@@ -1005,7 +1005,7 @@ namespace sybevan
 
                             if (dtbl.Columns.Count > 6 && dtbl.Rows[0][6] != DBNull.Value)
                             {
-                                dbltotalprocqnty += Double.Parse(dtbl.Rows[0][6].ToString());
+                                dblDisposeTotal += Double.Parse(dtbl.Rows[0][6].ToString());
                             }
 
 
@@ -1015,16 +1015,16 @@ namespace sybevan
                         // The processed total is the master row's qntyprocdtilldt plus the summed
                         // daily processed inert quantity from the detail table; for example 1000 +
                         // 234.5 = 1234.5 MT.
-                        dbltotalprocqntypertill = dbldailyprocqnty + dbldailyprocqnty1;
+                        dbltotalprocqntypertill = dblqntyprocdtilldt + dbldailyqntyprocessed;
                         if (dtExelData.Rows[k]["estm_qnty_tobe_processed"] != DBNull.Value)
                         {
-                            dbltendelprocqnty = double.Parse(dtExelData.Rows[k]["estm_qnty_tobe_processed"].ToString());
+                            dblestmqntytobeprocessed = double.Parse(dtExelData.Rows[k]["estm_qnty_tobe_processed"].ToString());
                         }
 
                         // If estm_qnty_tobe_processed is null or zero, this divides by zero and
                         // yields NaN or Infinity rather than throwing, and that text is what the
                         // percentage cell shows.
-                        dblpercentage = (dbltotalprocqntypertill / dbltendelprocqnty) * 100;
+                        dblpercentage = (dbltotalprocqntypertill / dblestmqntytobeprocessed) * 100;
 
                         // Rounding only positive values leaves a zero percentage, and a NaN one,
                         // exactly as computed; for example 1234.5 / 5000 * 100 = 24.69.
@@ -1168,7 +1168,7 @@ namespace sybevan
                         hTR1.Cells.Add(hTC16r);
 
                         HtmlTableCell hTC17r = new HtmlTableCell();
-                        hTC17r.InnerText = dbltotalprocqnty.ToString();
+                        hTC17r.InnerText = dblDisposeTotal.ToString();
                         hTR1.Cells.Add(hTC17r);                         
                         
 
@@ -1203,11 +1203,11 @@ namespace sybevan
             double percentage = 0;
             try
             {
-                DataTable dtberl = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSqlValue(strULB) + "' and dumpsite_name='" + EscapeSqlValue(strDumpsiteNm) + "'");
+                DataTable dtLegacy = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSqlValue(strULB) + "' and dumpsite_name='" + EscapeSqlValue(strDumpsiteNm) + "'");
 
-                if (dtberl.Rows.Count > 0)
+                if (dtLegacy.Rows.Count > 0)
                 {
-                    estmqntytobeproc = double.Parse(dtberl.Rows[0]["estm_qnty_tobe_processed_perday"].ToString().Trim());
+                    estmqntytobeproc = double.Parse(dtLegacy.Rows[0]["estm_qnty_tobe_processed_perday"].ToString().Trim());
                     percentage = (dbldailyprocqnty / estmqntytobeproc) * 100;
                 }
 

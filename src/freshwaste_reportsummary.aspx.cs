@@ -334,21 +334,21 @@ namespace sybevan
         protected void btnExprotExcel_Click(object sender, EventArgs e)
         {
             DataTable dtExelData = null;
-            string strULB = "";
+            string strSql = "";
 
             // The all-ULB query applies only when the checkbox is both visible and checked.
             // LockControls shows the checkbox only to the two administrator names, so other users
             // are always limited to the selected ULB.
             if (chkAllULB.Visible && chkAllULB.Checked)
             {
-                strULB = "select * from scaleup_plan_legacywst_master order by ulb_code,slno";
+                strSql = "select * from scaleup_plan_legacywst_master order by ulb_code,slno";
             }
             else
             {
-                strULB = "select * from  scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.Text.Trim()) + "' order by slno";
+                strSql = "select * from  scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.Text.Trim()) + "' order by slno";
             }
              
-            dtExelData = objDataTransaction.SelectDataTable(strULB);
+            dtExelData = objDataTransaction.SelectDataTable(strSql);
             // When no master rows match, nothing is sent and the page posts back as usual.
             if (dtExelData.Rows.Count > 0)
             {
@@ -361,7 +361,7 @@ namespace sybevan
         /// becomes 2023/12/25. Shorter input throws, the error is logged and the input comes back
         /// unchanged.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -434,20 +434,20 @@ namespace sybevan
         protected void btnShow_Click(object sender, EventArgs e)
         {
             DataTable dtExelData = null;
-            string strULB = "";
+            string strSql = "";
 
             // This uses the same scope rule as the export: every ULB only when the checkbox is
             // visible and checked, otherwise only the selected ULB.
             if (chkAllULB.Visible && chkAllULB.Checked)
             {
-                strULB = "select * from scaleup_plan_legacywst_master order by ulb_code,slno";
+                strSql = "select * from scaleup_plan_legacywst_master order by ulb_code,slno";
             }
             else
             {
-                strULB = "select * from  scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.Text.Trim()) + "' order by slno";
+                strSql = "select * from  scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.Text.Trim()) + "' order by slno";
             }
 
-            dtExelData = objDataTransaction.SelectDataTable(strULB);
+            dtExelData = objDataTransaction.SelectDataTable(strSql);
             // When there are no matching rows the table is left empty.
             if (dtExelData.Rows.Count > 0)
             {
@@ -545,9 +545,9 @@ namespace sybevan
                             double dblqntyprocdtilldt = 0;
                             double dbldailyqntyprocessed = 0;
                             double dbldailyqntyestimgprcssd = 0;
-                            double dbldailyprocqnty = 0;
-                            double dblDailyProcessing = 0;
-                            double dblDailyqntyMokestury = 0;
+                            double dblestmqntytobeprocessed = 0;
+                            double dbldailyqntyRDF = 0;
+                            double dbldailyqntyMoisture = 0;
                             double dbldailyqntyInert = 0;
                             double dbldailyqntyGoodEarth = 0;
                             double dblDisposeTotal = 0;
@@ -560,45 +560,45 @@ namespace sybevan
                             // sum is the processed quantity. The rest are disposed inert, good
                             // earth, RDF, moisture and total, in that order, and the reads below
                             // depend on that select order. One query runs per master row.
-                            DataTable prevTotal = objDataTransaction.SelectDataTable("select dumpsite_name,sum(qnty_prcd_ontheday_inert),sum(qnty_disposd_ontheday_inert),sum(qnty_disposd_ontheday_goodearth),sum(qnty_disposd_ontheday_rdf),sum(qnty_disposd_ontheday_moisture),sum(qnty_disposd_ontheday_total) from scaleup_plan_legacywst_dtl where ulb_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][2].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][3].ToString()) + "' group by dumpsite_name");
+                            DataTable dtDailyTotal = objDataTransaction.SelectDataTable("select dumpsite_name,sum(qnty_prcd_ontheday_inert),sum(qnty_disposd_ontheday_inert),sum(qnty_disposd_ontheday_goodearth),sum(qnty_disposd_ontheday_rdf),sum(qnty_disposd_ontheday_moisture),sum(qnty_disposd_ontheday_total) from scaleup_plan_legacywst_dtl where ulb_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][2].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][3].ToString()) + "' group by dumpsite_name");
                             // With no detail rows there is no group, so every daily total stays 0.
-                            if (prevTotal.Rows.Count > 0)
+                            if (dtDailyTotal.Rows.Count > 0)
                             {
-                                if (prevTotal.Rows[0][1] != System.DBNull.Value)
+                                if (dtDailyTotal.Rows[0][1] != System.DBNull.Value)
                                 {
-                                    dbldailyqntyprocessed = double.Parse(prevTotal.Rows[0][1].ToString());
+                                    dbldailyqntyprocessed = double.Parse(dtDailyTotal.Rows[0][1].ToString());
                                 }
-                                if (prevTotal.Rows[0][2] != System.DBNull.Value)
+                                if (dtDailyTotal.Rows[0][2] != System.DBNull.Value)
                                 {
-                                    dbldailyqntyInert = double.Parse(prevTotal.Rows[0][2].ToString());
+                                    dbldailyqntyInert = double.Parse(dtDailyTotal.Rows[0][2].ToString());
                                 }
-                                if (prevTotal.Rows[0][3] != System.DBNull.Value)
+                                if (dtDailyTotal.Rows[0][3] != System.DBNull.Value)
                                 {
-                                    dbldailyqntyGoodEarth = double.Parse(prevTotal.Rows[0][3].ToString());
+                                    dbldailyqntyGoodEarth = double.Parse(dtDailyTotal.Rows[0][3].ToString());
                                 }
-                                if (prevTotal.Rows[0][4] != System.DBNull.Value)
+                                if (dtDailyTotal.Rows[0][4] != System.DBNull.Value)
                                 {
-                                    dblDailyProcessing = double.Parse(prevTotal.Rows[0][4].ToString());
+                                    dbldailyqntyRDF = double.Parse(dtDailyTotal.Rows[0][4].ToString());
                                 }
-                                if (prevTotal.Rows[0][5] != System.DBNull.Value)
+                                if (dtDailyTotal.Rows[0][5] != System.DBNull.Value)
                                 {
-                                    dblDailyqntyMokestury = double.Parse(prevTotal.Rows[0][5].ToString());
+                                    dbldailyqntyMoisture = double.Parse(dtDailyTotal.Rows[0][5].ToString());
                                 }
-                                if (prevTotal.Rows[0][6] != System.DBNull.Value)
+                                if (dtDailyTotal.Rows[0][6] != System.DBNull.Value)
                                 {
-                                    dblDisposeTotal = double.Parse(prevTotal.Rows[0][6].ToString());
+                                    dblDisposeTotal = double.Parse(dtDailyTotal.Rows[0][6].ToString());
                                 }
                             }
                             if (dtExelData.Rows[i]["estm_qnty_tobe_processed"] != System.DBNull.Value)
                             {
-                                dbldailyprocqnty = double.Parse(dtExelData.Rows[i]["estm_qnty_tobe_processed"].ToString());
+                                dblestmqntytobeprocessed = double.Parse(dtExelData.Rows[i]["estm_qnty_tobe_processed"].ToString());
                             }
                             // Percent processed is (master qntyprocdtilldt + summed daily
                             // processed) / estm_qnty_tobe_processed * 100. For example, 1200 + 300
                             // over 5000 gives 30.00. When the estimate is null it stays 0, so the
                             // division gives Infinity, or NaN when the numerator is also 0, and
                             // neither falls into any colour band.
-                            dbldailyqntyestimgprcssd = (dblqntyprocdtilldt + dbldailyqntyprocessed) / dbldailyprocqnty * 100;
+                            dbldailyqntyestimgprcssd = (dblqntyprocdtilldt + dbldailyqntyprocessed) / dblestmqntytobeprocessed * 100;
                             // Rounding to two places happens only for positive results. Zero,
                             // negative and NaN values are written unrounded.
                             if (dbldailyqntyestimgprcssd > 0)
@@ -609,12 +609,12 @@ namespace sybevan
                             // The processed column shows the master figure plus the daily sum.
                             // This is the same numerator the percent uses.
                             worksheet.Cells[rowIndex, 7].Value = (dblqntyprocdtilldt + dbldailyqntyprocessed);
-                            worksheet.Cells[rowIndex, 8].Value = (dbldailyqntyestimgprcssd.ToString() + "%").ToString();
+                            worksheet.Cells[rowIndex, 8].Value = dbldailyqntyestimgprcssd.ToString() + "%";
 
                             worksheet.Cells[rowIndex, 13].Value = dbldailyqntyInert;
                             worksheet.Cells[rowIndex, 14].Value = dbldailyqntyGoodEarth;
-                            worksheet.Cells[rowIndex, 15].Value = dblDailyProcessing;
-                            worksheet.Cells[rowIndex, 16].Value = dblDailyqntyMokestury;
+                            worksheet.Cells[rowIndex, 15].Value = dbldailyqntyRDF;
+                            worksheet.Cells[rowIndex, 16].Value = dbldailyqntyMoisture;
                             worksheet.Cells[rowIndex, 17].Value = dblDisposeTotal;
 
                             // Master columns are read by ordinal position. Ordinal 2 is the ULB, 3
@@ -864,9 +864,9 @@ namespace sybevan
                         double dblqntyprocdtilldt = 0;
                         double dbldailyqntyprocessed = 0;
                         double dbldailyqntyestimgprcssd = 0;
-                        double dbldailyprocqnty = 0;
-                        double dblDailyProcessing = 0;
-                        double dblDailyqntyMokestury = 0;
+                        double dblestmqntytobeprocessed = 0;
+                        double dbldailyqntyRDF = 0;
+                        double dbldailyqntyMoisture = 0;
                         double dbldailyqntyInert = 0;
                         double dbldailyqntyGoodEarth = 0;
                         double dblDisposeTotal = 0;
@@ -877,32 +877,32 @@ namespace sybevan
                         // This runs the same per-dumpsite aggregate as the spreadsheet export,
                         // with one query per row. The index order of the sums must stay in step
                         // with the reads that follow.
-                        DataTable prevTotal = objDataTransaction.SelectDataTable("select dumpsite_name,sum(qnty_prcd_ontheday_inert),sum(qnty_disposd_ontheday_inert),sum(qnty_disposd_ontheday_goodearth),sum(qnty_disposd_ontheday_rdf),sum(qnty_disposd_ontheday_moisture),sum(qnty_disposd_ontheday_total) from scaleup_plan_legacywst_dtl where ulb_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][2].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][3].ToString()) + "' group by dumpsite_name");
-                        if (prevTotal.Rows.Count > 0)
+                        DataTable dtDailyTotal = objDataTransaction.SelectDataTable("select dumpsite_name,sum(qnty_prcd_ontheday_inert),sum(qnty_disposd_ontheday_inert),sum(qnty_disposd_ontheday_goodearth),sum(qnty_disposd_ontheday_rdf),sum(qnty_disposd_ontheday_moisture),sum(qnty_disposd_ontheday_total) from scaleup_plan_legacywst_dtl where ulb_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][2].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtExelData.Rows[i][3].ToString()) + "' group by dumpsite_name");
+                        if (dtDailyTotal.Rows.Count > 0)
                         {
-                            if (prevTotal.Rows[0][1] != System.DBNull.Value)
+                            if (dtDailyTotal.Rows[0][1] != System.DBNull.Value)
                             {
-                                dbldailyqntyprocessed = double.Parse(prevTotal.Rows[0][1].ToString());
+                                dbldailyqntyprocessed = double.Parse(dtDailyTotal.Rows[0][1].ToString());
                             }
-                            if (prevTotal.Rows[0][2] != System.DBNull.Value)
+                            if (dtDailyTotal.Rows[0][2] != System.DBNull.Value)
                             {
-                                dbldailyqntyInert = double.Parse(prevTotal.Rows[0][2].ToString());
+                                dbldailyqntyInert = double.Parse(dtDailyTotal.Rows[0][2].ToString());
                             }
-                            if (prevTotal.Rows[0][3] != System.DBNull.Value)
+                            if (dtDailyTotal.Rows[0][3] != System.DBNull.Value)
                             {
-                                dbldailyqntyGoodEarth = double.Parse(prevTotal.Rows[0][3].ToString());
+                                dbldailyqntyGoodEarth = double.Parse(dtDailyTotal.Rows[0][3].ToString());
                             }
-                            if (prevTotal.Rows[0][4] != System.DBNull.Value)
+                            if (dtDailyTotal.Rows[0][4] != System.DBNull.Value)
                             {
-                                dblDailyProcessing = double.Parse(prevTotal.Rows[0][4].ToString());
+                                dbldailyqntyRDF = double.Parse(dtDailyTotal.Rows[0][4].ToString());
                             }
-                            if (prevTotal.Rows[0][5] != System.DBNull.Value)
+                            if (dtDailyTotal.Rows[0][5] != System.DBNull.Value)
                             {
-                                dblDailyqntyMokestury = double.Parse(prevTotal.Rows[0][5].ToString());
+                                dbldailyqntyMoisture = double.Parse(dtDailyTotal.Rows[0][5].ToString());
                             }
-                            if (prevTotal.Rows[0][6] != System.DBNull.Value)
+                            if (dtDailyTotal.Rows[0][6] != System.DBNull.Value)
                             {
-                                dblDisposeTotal = double.Parse(prevTotal.Rows[0][6].ToString());
+                                dblDisposeTotal = double.Parse(dtDailyTotal.Rows[0][6].ToString());
                             }
                         }
                         // From here on, dblqntyprocdtilldt holds the master figure plus the summed
@@ -912,13 +912,13 @@ namespace sybevan
                        
                         if (dtExelData.Rows[i]["estm_qnty_tobe_processed"] != System.DBNull.Value)
                         {
-                            dbldailyprocqnty = double.Parse(dtExelData.Rows[i]["estm_qnty_tobe_processed"].ToString());
+                            dblestmqntytobeprocessed = double.Parse(dtExelData.Rows[i]["estm_qnty_tobe_processed"].ToString());
                         }
                         // This uses the same formula as the spreadsheet export, but
                         // dblqntyprocdtilldt already holds the combined total here, so it must not
                         // have the daily sum added again. For example, (1200 + 300) / 5000 * 100 =
                         // 30.00%.
-                        dbldailyqntyestimgprcssd = (dblqntyprocdtilldt / dbldailyprocqnty) * 100;
+                        dbldailyqntyestimgprcssd = (dblqntyprocdtilldt / dblestmqntytobeprocessed) * 100;
                         // Rounding to two places happens only for positive results, matching the
                         // spreadsheet export.
                         if (dbldailyqntyestimgprcssd > 0)
@@ -978,7 +978,7 @@ namespace sybevan
 
                         HtmlTableCell cx8 = new HtmlTableCell();
                        
-                            cx8.InnerText = (dbldailyqntyestimgprcssd.ToString() + "%").ToString();
+                            cx8.InnerText = dbldailyqntyestimgprcssd.ToString() + "%";
 					
                         // These bands must match the spreadsheet export: above 99 is green, 80 to
                         // 99 is yellow, and below 80 is red. NaN fails every test and the cell
@@ -1035,10 +1035,10 @@ namespace sybevan
                         cx14.InnerText = dbldailyqntyGoodEarth.ToString();
                         rowx.Cells.Add(cx14);
                         HtmlTableCell cx15 = new HtmlTableCell();
-                        cx15.InnerText = dblDailyProcessing.ToString();
+                        cx15.InnerText = dbldailyqntyRDF.ToString();
                         rowx.Cells.Add(cx15);
                         HtmlTableCell cx16 = new HtmlTableCell();
-                        cx16.InnerText = dblDailyqntyMokestury.ToString();
+                        cx16.InnerText = dbldailyqntyMoisture.ToString();
                         rowx.Cells.Add(cx16);
                         HtmlTableCell cx17 = new HtmlTableCell();
                         cx17.InnerText = dblDisposeTotal.ToString();
@@ -1067,7 +1067,7 @@ namespace sybevan
         /// </summary>
         private double CalculatePercentage(string strULB, string strDumpsiteNm, double dbldailyprocqnty)
         {
-            double dtedata = 0;
+            double dblEstmTnPerDay = 0;
             double dblPercntdata = 0;
             try
             {
@@ -1075,9 +1075,9 @@ namespace sybevan
                 DataTable dt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(strULB) + "' and dumpsite_name='" + MySqlHelper.EscapeString(strDumpsiteNm) + "'");
                 if (dt.Rows.Count > 0)
                 {
-                    dtedata = double.Parse(dt.Rows[0]["estm_qnty_tobe_processed_perday"].ToString().Trim());
+                    dblEstmTnPerDay = double.Parse(dt.Rows[0]["estm_qnty_tobe_processed_perday"].ToString().Trim());
                     // A per-day estimate of 0 gives Infinity or NaN, not an exception.
-                    dblPercntdata = ((dbldailyprocqnty / dtedata) * 100);
+                    dblPercntdata = ((dbldailyprocqnty / dblEstmTnPerDay) * 100);
 
                 }
             }

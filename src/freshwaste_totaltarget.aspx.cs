@@ -158,13 +158,13 @@ namespace sybevan
                 DataTable dtblULB = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");
                 if (dtblULB.Rows.Count > 0)
                 {
-                    ListItem ItemToRemove;
-                    ItemToRemove = ddlULB.Items.FindByText(dtblULB.Rows[0]["ulb_name"].ToString().Trim());
+                    ListItem listItem;
+                    listItem = ddlULB.Items.FindByText(dtblULB.Rows[0]["ulb_name"].ToString().Trim());
 
-                    if (ItemToRemove != null)
+                    if (listItem != null)
                     {
                         ddlULB.ClearSelection();
-                        ItemToRemove.Selected = true;
+                        listItem.Selected = true;
                     }
                     ddlULB.Enabled = false;
                 }
@@ -172,15 +172,15 @@ namespace sybevan
                 ddlplant_name.Items.Clear();
                 // The plant list is refilled for the ULB named by the login, which replaces the
                 // list LoadPlant would otherwise build from the selected ULB.
-                DataTable dtblBlok = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'  order by plant_name");
-                List<ListItem> listBlok = new List<ListItem>();
-                if (dtblBlok.Rows.Count > 0)
+                DataTable dtblPlant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'  order by plant_name");
+                List<ListItem> listPlant = new List<ListItem>();
+                if (dtblPlant.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtblBlok.Rows.Count; i++)
+                    for (int i = 0; i < dtblPlant.Rows.Count; i++)
                     {
-                        listBlok.Add(new ListItem(dtblBlok.Rows[i]["plant_name"].ToString(), dtblBlok.Rows[i]["slno"].ToString()));
+                        listPlant.Add(new ListItem(dtblPlant.Rows[i]["plant_name"].ToString(), dtblPlant.Rows[i]["slno"].ToString()));
                     }
-                    ddlplant_name.Items.AddRange(listBlok.ToArray());
+                    ddlplant_name.Items.AddRange(listPlant.ToArray());
                     ddlplant_name.SelectedIndex = 0;
                 }
             }
@@ -237,7 +237,7 @@ namespace sybevan
         protected void btnReport_Click(object sender, System.EventArgs e)
         {
         }
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -403,16 +403,16 @@ namespace sybevan
                 ddlplant_name.Items.Clear();
                 // Plant items show the name but carry slno as their value. That value is the
                 // slno_plantno used for the duplicate check and the insert.
-                DataTable dtblBlok = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "'  order by plant_name");
-                List<ListItem> listBlok = new List<ListItem>();
-                if (dtblBlok.Rows.Count > 0)
+                DataTable dtblPlant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "'  order by plant_name");
+                List<ListItem> listPlant = new List<ListItem>();
+                if (dtblPlant.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtblBlok.Rows.Count; i++)
+                    for (int i = 0; i < dtblPlant.Rows.Count; i++)
                     {
-                        listBlok.Add(new ListItem(dtblBlok.Rows[i]["plant_name"].ToString(), dtblBlok.Rows[i]["slno"].ToString()));
+                        listPlant.Add(new ListItem(dtblPlant.Rows[i]["plant_name"].ToString(), dtblPlant.Rows[i]["slno"].ToString()));
 
                     }
-                    ddlplant_name.Items.AddRange(listBlok.ToArray());
+                    ddlplant_name.Items.AddRange(listPlant.ToArray());
                     ddlplant_name.SelectedIndex = 0;
                 }
             }
@@ -456,16 +456,16 @@ namespace sybevan
             try
             {
                 ddlcomponent_type.Items.Clear();
-                DataTable dtblBlok = objDataTransaction.SelectDataTable("select distinct component_type from freshwasteplant_component_master");
-                List<ListItem> listBlok = new List<ListItem>();
-                if (dtblBlok.Rows.Count > 0)
+                DataTable dtblComponentType = objDataTransaction.SelectDataTable("select distinct component_type from freshwasteplant_component_master");
+                List<ListItem> listComponentType = new List<ListItem>();
+                if (dtblComponentType.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtblBlok.Rows.Count; i++)
+                    for (int i = 0; i < dtblComponentType.Rows.Count; i++)
                     {
-                        listBlok.Add(new ListItem(dtblBlok.Rows[i]["component_type"].ToString(), dtblBlok.Rows[i]["component_type"].ToString()));
+                        listComponentType.Add(new ListItem(dtblComponentType.Rows[i]["component_type"].ToString(), dtblComponentType.Rows[i]["component_type"].ToString()));
 
                     }
-                    ddlcomponent_type.Items.AddRange(listBlok.ToArray());
+                    ddlcomponent_type.Items.AddRange(listComponentType.ToArray());
                     ddlcomponent_type.SelectedIndex = 0;
                 }
             }
@@ -484,15 +484,15 @@ namespace sybevan
             {
                 ddlcomponent_nm.Items.Clear();
                 // Sorting on the code read as a number keeps "10" after "9".
-                DataTable dtblBlok = objDataTransaction.SelectDataTable("select distinct component_nm,component_cd from freshwasteplant_component_master where component_type='" + MySqlHelper.EscapeString(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' order by cast(component_cd as unsigned)");
-                List<ListItem> listBlok = new List<ListItem>();
-                if (dtblBlok.Rows.Count > 0)
+                DataTable dtblComponentName = objDataTransaction.SelectDataTable("select distinct component_nm,component_cd from freshwasteplant_component_master where component_type='" + MySqlHelper.EscapeString(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' order by cast(component_cd as unsigned)");
+                List<ListItem> listComponentName = new List<ListItem>();
+                if (dtblComponentName.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtblBlok.Rows.Count; i++)
+                    for (int i = 0; i < dtblComponentName.Rows.Count; i++)
                     {
-                        listBlok.Add(new ListItem(dtblBlok.Rows[i]["component_nm"].ToString(), dtblBlok.Rows[i]["component_cd"].ToString()));
+                        listComponentName.Add(new ListItem(dtblComponentName.Rows[i]["component_nm"].ToString(), dtblComponentName.Rows[i]["component_cd"].ToString()));
                     }
-                    ddlcomponent_nm.Items.AddRange(listBlok.ToArray());
+                    ddlcomponent_nm.Items.AddRange(listComponentName.ToArray());
                     ddlcomponent_nm.SelectedIndex = 0;
                 }
             }
@@ -512,10 +512,10 @@ namespace sybevan
                 txtunit.Text = "";
                 // The unit is read by type and code together. If there is no match, the box stays
                 // empty and the unit is stored as NULL.
-                DataTable dtblBlok = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + MySqlHelper.EscapeString(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='" + MySqlHelper.EscapeString(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'");
-                if (dtblBlok.Rows.Count > 0)
+                DataTable dtblUnit = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + MySqlHelper.EscapeString(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='" + MySqlHelper.EscapeString(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'");
+                if (dtblUnit.Rows.Count > 0)
                 {
-                    txtunit.Text = dtblBlok.Rows[0]["unit"].ToString();
+                    txtunit.Text = dtblUnit.Rows[0]["unit"].ToString();
                 }
             }
             catch (Exception ex)

@@ -148,15 +148,15 @@ namespace sybevan
 
                 // Any other user whose name matches a town's ulb_name gets that town selected and
                 // the list disabled. A name with no match leaves the list enabled.
-                DataTable dtb = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + Esc(Session["name"].ToString().Trim()) + "'");
-                if (dtb.Rows.Count > 0)
+                DataTable dtbULB = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + Esc(Session["name"].ToString().Trim()) + "'");
+                if (dtbULB.Rows.Count > 0)
                 {
-                    ListItem liDistrict = ddlULB.Items.FindByText(dtb.Rows[0]["ulb_name"].ToString().Trim());
+                    ListItem liULB = ddlULB.Items.FindByText(dtbULB.Rows[0]["ulb_name"].ToString().Trim());
 
-                    if (liDistrict != null)
+                    if (liULB != null)
                     {
                         ddlULB.ClearSelection();
-                        liDistrict.Selected = true;
+                        liULB.Selected = true;
                     }
 
                     ddlULB.Enabled = false;
@@ -164,13 +164,13 @@ namespace sybevan
 
                 ddlplant_name.Items.Clear();
 
-                DataTable dtbPs = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + Esc(Session["name"].ToString().Trim()) + "'  order by plant_name");
+                DataTable dtbPlant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + Esc(Session["name"].ToString().Trim()) + "'  order by plant_name");
                 List<ListItem> coll = new List<ListItem>();
-                if (dtbPs.Rows.Count > 0)
+                if (dtbPlant.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtbPs.Rows.Count; i++)
+                    for (int i = 0; i < dtbPlant.Rows.Count; i++)
                     {
-                        coll.Add(new ListItem(dtbPs.Rows[i]["plant_name"].ToString(), dtbPs.Rows[i]["slno"].ToString()));
+                        coll.Add(new ListItem(dtbPlant.Rows[i]["plant_name"].ToString(), dtbPlant.Rows[i]["slno"].ToString()));
                     }
                     ddlplant_name.Items.AddRange(coll.ToArray());
                     ddlplant_name.SelectedIndex = 0;
@@ -228,10 +228,10 @@ namespace sybevan
         }
 
         /// <summary>
-        /// Despite the name, this turns dd/MM/yyyy into yyyy/MM/dd by fixed character positions.
+        /// Turns dd/MM/yyyy into yyyy/MM/dd by fixed character positions.
         /// Input shorter than 10 characters throws, and the caller gets the value back unchanged.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -325,23 +325,23 @@ namespace sybevan
 
                 // Casting to UNSIGNED picks the numerically highest slno, so "10" beats "9". With
                 // no rows MAX is NULL, which reads back as an empty string, hence the 0 below.
-                string strNumRows = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
-                DataTable dtblCHK = objDataTransaction.SelectDataTable(strNumRows);
-                string slnogp = "";
-                if (dtblCHK != null)
+                string strMaxSlno = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
+                DataTable dtblMaxSlno = objDataTransaction.SelectDataTable(strMaxSlno);
+                string strLatestSlno = "";
+                if (dtblMaxSlno != null)
                 {
-                    if (dtblCHK.Rows[0]["maxrec"].ToString() == "")
-                        dtblCHK.Rows[0]["maxrec"] = 0;
-                    slnogp = int.Parse(dtblCHK.Rows[0]["maxrec"].ToString()).ToString();
+                    if (dtblMaxSlno.Rows[0]["maxrec"].ToString() == "")
+                        dtblMaxSlno.Rows[0]["maxrec"] = 0;
+                    strLatestSlno = int.Parse(dtblMaxSlno.Rows[0]["maxrec"].ToString()).ToString();
                     // slno is compared as a 10-character zero-padded string, so a maxrec of 37
                     // becomes "0000000037". More than 10 digits makes Substring throw, and the
                     // exception is logged by the catch.
-                    slnogp = "0000000000".Substring(0, "0000000000".Length - slnogp.Length) + slnogp;
+                    strLatestSlno = "0000000000".Substring(0, "0000000000".Length - strLatestSlno.Length) + strLatestSlno;
                 }
 
                 // The row before the latest (the last 'A' row, or the opening row) holds the
                 // running total that this week's achievement adds to.
-                string strTargetDtl = "select achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno<'" + Esc(slnogp.ToString()) + "' order by slno desc limit 1";
+                string strTargetDtl = "select achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno<'" + Esc(strLatestSlno.ToString()) + "' order by slno desc limit 1";
                 DataTable dtblTargetDtl = objDataTransaction.SelectDataTable(strTargetDtl);
                 if (dtblTargetDtl.Rows.Count > 0)
                 {
@@ -357,13 +357,13 @@ namespace sybevan
                 }
 
                 double total_AchivementCumulative = 0;
-                double target_7Days = 0;
+                double achievement_7Days = 0;
                 double.TryParse(AchivementCumulative.ToString().Trim(), out total_AchivementCumulative);
-                // Unparsable text leaves target_7Days at 0, so it adds nothing. For example, with
+                // Unparsable text leaves achievement_7Days at 0, so it adds nothing. For example, with
                 // target 50 and cumulative 40, a weekly 15 gives 55 and is refused, while 10 gives
                 // 50 and is accepted.
-                double.TryParse(txtachievement_7days.Text.Trim(), out target_7Days);
-                total_AchivementCumulative = total_AchivementCumulative + target_7Days;
+                double.TryParse(txtachievement_7days.Text.Trim(), out achievement_7Days);
+                total_AchivementCumulative = total_AchivementCumulative + achievement_7Days;
                 if (total_AchivementCumulative > targetTender)
                 {
                     ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Achievement can not more than Target')", true);
@@ -393,12 +393,12 @@ namespace sybevan
                 // fills with the latest row only. The weekly figure uses invariant culture so the
                 // decimal separator is '.'. The placeholder text "dd/mm/yyyy" stores NULL. Setting
                 // isopening to 'A' is what marks the row as already entered.
-                string strInsert = "update freshwasteplant_tartet_achivement set achievement_7days=" + (txtachievement_7days.Text.Equals("") ? "NULL" : target_7Days.ToString(CultureInfo.InvariantCulture)) + ",achievement_dt=" + (ddltarget_dt.SelectedItem.Text.Equals("") | ddltarget_dt.SelectedItem.Text == "dd/mm/yyyy" ? "NULL" : ("'" + Esc(clsContant.convDate_yyymmdd(ddltarget_dt.SelectedItem.Text)) + "'")) + ",achievement_cumulative=" + total_AchivementCumulative + ",isopening='A',upd_dt='" + timeStamp + "' where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and slno='" + Esc(ddltarget_dt.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString()) + "'";
+                string strUpdate = "update freshwasteplant_tartet_achivement set achievement_7days=" + (txtachievement_7days.Text.Equals("") ? "NULL" : achievement_7Days.ToString(CultureInfo.InvariantCulture)) + ",achievement_dt=" + (ddltarget_dt.SelectedItem.Text.Equals("") | ddltarget_dt.SelectedItem.Text == "dd/mm/yyyy" ? "NULL" : ("'" + Esc(clsContant.convDate_yyymmdd(ddltarget_dt.SelectedItem.Text)) + "'")) + ",achievement_cumulative=" + total_AchivementCumulative + ",isopening='A',upd_dt='" + timeStamp + "' where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and slno='" + Esc(ddltarget_dt.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString()) + "'";
 
-                int IntRes2 = objDataTransaction.executeNonSelectSQL(strInsert);
+                int intResult = objDataTransaction.executeNonSelectSQL(strUpdate);
                 // Zero affected rows, for example when no row matches that plant, slno and
                 // component, reports "Record not saved".
-                if (IntRes2 > 0)
+                if (intResult > 0)
                 {
                     ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Record saved Successfully')", true);
                 }
@@ -429,13 +429,13 @@ namespace sybevan
             {
                 ddlplant_name.Items.Clear();
 
-                DataTable dtbPs = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + Esc(ddlULB.SelectedItem.ToString().Trim()) + "'  order by plant_name");
+                DataTable dtbPlant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + Esc(ddlULB.SelectedItem.ToString().Trim()) + "'  order by plant_name");
                 List<ListItem> coll = new List<ListItem>();
-                if (dtbPs.Rows.Count > 0)
+                if (dtbPlant.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtbPs.Rows.Count; i++)
+                    for (int i = 0; i < dtbPlant.Rows.Count; i++)
                     {
-                        coll.Add(new ListItem(dtbPs.Rows[i]["plant_name"].ToString(), dtbPs.Rows[i]["slno"].ToString()));
+                        coll.Add(new ListItem(dtbPlant.Rows[i]["plant_name"].ToString(), dtbPlant.Rows[i]["slno"].ToString()));
                     }
                     ddlplant_name.Items.AddRange(coll.ToArray());
                     ddlplant_name.SelectedIndex = 0;
@@ -492,13 +492,13 @@ namespace sybevan
             {
                 ddlcomponent_type.Items.Clear();
 
-                DataTable dtbPs = objDataTransaction.SelectDataTable("select distinct component_type from freshwasteplant_component_master");
+                DataTable dtbComponentType = objDataTransaction.SelectDataTable("select distinct component_type from freshwasteplant_component_master");
                 List<ListItem> coll = new List<ListItem>();
-                if (dtbPs.Rows.Count > 0)
+                if (dtbComponentType.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtbPs.Rows.Count; i++)
+                    for (int i = 0; i < dtbComponentType.Rows.Count; i++)
                     {
-                        coll.Add(new ListItem(dtbPs.Rows[i]["component_type"].ToString(), dtbPs.Rows[i]["component_type"].ToString()));
+                        coll.Add(new ListItem(dtbComponentType.Rows[i]["component_type"].ToString(), dtbComponentType.Rows[i]["component_type"].ToString()));
                     }
                     ddlcomponent_type.Items.AddRange(coll.ToArray());
                     ddlcomponent_type.SelectedIndex = 0;
@@ -519,13 +519,13 @@ namespace sybevan
 
                 // Ordering by the numeric cast puts code "10" after "9". Names are filtered by the
                 // currently selected component type.
-                DataTable dtbPs = objDataTransaction.SelectDataTable("select distinct component_nm,component_cd from freshwasteplant_component_master where component_type='" + Esc(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' order by cast(component_cd as unsigned)");
+                DataTable dtbComponentName = objDataTransaction.SelectDataTable("select distinct component_nm,component_cd from freshwasteplant_component_master where component_type='" + Esc(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' order by cast(component_cd as unsigned)");
                 List<ListItem> coll = new List<ListItem>();
-                if (dtbPs.Rows.Count > 0)
+                if (dtbComponentName.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtbPs.Rows.Count; i++)
+                    for (int i = 0; i < dtbComponentName.Rows.Count; i++)
                     {
-                        coll.Add(new ListItem(dtbPs.Rows[i]["component_nm"].ToString(), dtbPs.Rows[i]["component_cd"].ToString()));
+                        coll.Add(new ListItem(dtbComponentName.Rows[i]["component_nm"].ToString(), dtbComponentName.Rows[i]["component_cd"].ToString()));
                     }
 
                     ddlcomponent_nm.Items.AddRange(coll.ToArray());
@@ -548,10 +548,10 @@ namespace sybevan
                 // row shows 0 rather than the previous selection's figures.
                 txtunit.Text = "";
 
-                DataTable dtbPs = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + Esc(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'");
-                if (dtbPs.Rows.Count > 0)
+                DataTable dtbUnit = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + Esc(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'");
+                if (dtbUnit.Rows.Count > 0)
                 {
-                    txtunit.Text = dtbPs.Rows[0]["unit"].ToString();
+                    txtunit.Text = dtbUnit.Rows[0]["unit"].ToString();
                 }
 
                 lblAchivementValidation.Text = "";
@@ -579,74 +579,74 @@ namespace sybevan
                 }
 
 
-                string strNumRows = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
-                DataTable dtblCHK = objDataTransaction.SelectDataTable(strNumRows);
-                string slnogp = "";
-                if (dtblCHK != null)
+                string strMaxSlno = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
+                DataTable dtblMaxSlno = objDataTransaction.SelectDataTable(strMaxSlno);
+                string strLatestSlno = "";
+                if (dtblMaxSlno != null)
                 {
-                    if (dtblCHK.Rows[0]["maxrec"].ToString() == "")
-                        dtblCHK.Rows[0]["maxrec"] = 0;
-                    slnogp = int.Parse(dtblCHK.Rows[0]["maxrec"].ToString()).ToString();
-                    slnogp = "0000000000".Substring(0, "0000000000".Length - slnogp.Length) + slnogp;
+                    if (dtblMaxSlno.Rows[0]["maxrec"].ToString() == "")
+                        dtblMaxSlno.Rows[0]["maxrec"] = 0;
+                    strLatestSlno = int.Parse(dtblMaxSlno.Rows[0]["maxrec"].ToString()).ToString();
+                    strLatestSlno = "0000000000".Substring(0, "0000000000".Length - strLatestSlno.Length) + strLatestSlno;
                 }
 
-                string strGpDtl = "select slno,target_dt,target_7days,achievement_7days,achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno='" + Esc(slnogp.ToString()) + "'";
-                DataTable dtblGpDtl = objDataTransaction.SelectDataTable(strGpDtl);
+                string strLatestDtl = "select slno,target_dt,target_7days,achievement_7days,achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno='" + Esc(strLatestSlno.ToString()) + "'";
+                DataTable dtblLatestDtl = objDataTransaction.SelectDataTable(strLatestDtl);
                 List<ListItem> collTarget = new List<ListItem>();
-                if (dtblGpDtl.Rows.Count > 0)
+                if (dtblLatestDtl.Rows.Count > 0)
                 {
-                    if (dtblGpDtl.Rows[0]["target_dt"] != DBNull.Value)
+                    if (dtblLatestDtl.Rows[0]["target_dt"] != DBNull.Value)
                     {
-                        collTarget.Add(new ListItem(clsContant.convertDate2(dtblGpDtl.Rows[0]["target_dt"].ToString()), dtblGpDtl.Rows[0]["slno"].ToString()));
+                        collTarget.Add(new ListItem(clsContant.convertDate2(dtblLatestDtl.Rows[0]["target_dt"].ToString()), dtblLatestDtl.Rows[0]["slno"].ToString()));
                         ddltarget_dt.Items.AddRange(collTarget.ToArray());
                         ddltarget_dt.SelectedIndex = 0;
                     }
-                    if (dtblGpDtl.Rows[0]["target_7days"] != DBNull.Value)
+                    if (dtblLatestDtl.Rows[0]["target_7days"] != DBNull.Value)
                     {
-                        txttarget_7days.Text = dtblGpDtl.Rows[0]["target_7days"].ToString();
+                        txttarget_7days.Text = dtblLatestDtl.Rows[0]["target_7days"].ToString();
                     }
 
                     // The highest slno below the latest addresses the row before the latest. Its
                     // cumulative is the carried-forward figure when the latest row is still 'N'.
-                    string strNumRows_L = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and slno<'" + Esc(slnogp.ToString()) + "'";
-                    DataTable dtblCHK_L = objDataTransaction.SelectDataTable(strNumRows_L);
-                    string slnogp_L = "";
-                    if (dtblCHK_L != null)
+                    string strPrevMaxSlno = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and slno<'" + Esc(strLatestSlno.ToString()) + "'";
+                    DataTable dtblPrevMaxSlno = objDataTransaction.SelectDataTable(strPrevMaxSlno);
+                    string strPrevSlno = "";
+                    if (dtblPrevMaxSlno != null)
                     {
-                        if (dtblCHK_L.Rows[0]["maxrec"].ToString() == "")
-                            dtblCHK_L.Rows[0]["maxrec"] = 0;
-                        slnogp_L = int.Parse(dtblCHK_L.Rows[0]["maxrec"].ToString()).ToString();
-                        slnogp_L = "0000000000".Substring(0, "0000000000".Length - slnogp_L.Length) + slnogp_L;
+                        if (dtblPrevMaxSlno.Rows[0]["maxrec"].ToString() == "")
+                            dtblPrevMaxSlno.Rows[0]["maxrec"] = 0;
+                        strPrevSlno = int.Parse(dtblPrevMaxSlno.Rows[0]["maxrec"].ToString()).ToString();
+                        strPrevSlno = "0000000000".Substring(0, "0000000000".Length - strPrevSlno.Length) + strPrevSlno;
                     }
 
-                    string strGpDtl_L = "select slno,target_dt,target_7days,achievement_7days,achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno='" + Esc(slnogp_L.ToString()) + "'";
-                    DataTable dtblGpDtl_L = objDataTransaction.SelectDataTable(strGpDtl_L);
+                    string strPrevDtl = "select slno,target_dt,target_7days,achievement_7days,achievement_cumulative,isopening from freshwasteplant_tartet_achivement where slno_plantno='" + Esc(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + Esc(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'" + " and slno='" + Esc(strPrevSlno.ToString()) + "'";
+                    DataTable dtblPrevDtl = objDataTransaction.SelectDataTable(strPrevDtl);
 
 
                     // On an 'A' row the achievement is already in its own cumulative. On an 'N'
                     // row the last achievement comes from the previous row. Any other value keeps
                     // the opening cumulative set above.
-                    if (dtblGpDtl.Rows[0]["isopening"].ToString() == "A")
+                    if (dtblLatestDtl.Rows[0]["isopening"].ToString() == "A")
                     {
-                        double.TryParse(dtblGpDtl.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
+                        double.TryParse(dtblLatestDtl.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
                         txtlastachievement.Text = last_achivement.ToString();
                     }
-                    else if (dtblGpDtl.Rows[0]["isopening"].ToString() == "N")
+                    else if (dtblLatestDtl.Rows[0]["isopening"].ToString() == "N")
                     {
-                        double.TryParse(dtblGpDtl_L.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
+                        double.TryParse(dtblPrevDtl.Rows[0]["achievement_cumulative"].ToString(), out last_achivement);
                         txtlastachievement.Text = last_achivement.ToString();
                     }
 
-                    if (dtblGpDtl.Rows[0]["isopening"] != DBNull.Value)
+                    if (dtblLatestDtl.Rows[0]["isopening"] != DBNull.Value)
                     {
-                        if (dtblGpDtl.Rows[0]["isopening"].ToString() == "A")
+                        if (dtblLatestDtl.Rows[0]["isopening"].ToString() == "A")
                         {
                             // btnSave refuses to save while this exact text is shown, so changing
                             // the wording here breaks that check.
                             lblAchivementValidation.Text = "Achivement already entered";
-                            if (dtblGpDtl.Rows[0]["achievement_7days"] != DBNull.Value)
+                            if (dtblLatestDtl.Rows[0]["achievement_7days"] != DBNull.Value)
                             {
-                                double.TryParse(dtblGpDtl.Rows[0]["achievement_7days"].ToString(), out achivement7days);
+                                double.TryParse(dtblLatestDtl.Rows[0]["achievement_7days"].ToString(), out achivement7days);
                                 txtachievement_7days.Text = achivement7days.ToString();
                             }
                         }

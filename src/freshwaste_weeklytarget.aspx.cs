@@ -102,16 +102,16 @@ namespace sybevan
         {
             try
             {
-                DataTable dtOffices = objDataTransaction.SelectDataTable("select * from ulb_master order by ulb_name");
-                List<ListItem> lstOffice = new List<ListItem>();
-                if (dtOffices.Rows.Count > 0)
+                DataTable dtULB = objDataTransaction.SelectDataTable("select * from ulb_master order by ulb_name");
+                List<ListItem> lstULB = new List<ListItem>();
+                if (dtULB.Rows.Count > 0)
                 {
                     ddlULB.Items.Clear();
-                    for (int i = 0; i < dtOffices.Rows.Count; i++)
+                    for (int i = 0; i < dtULB.Rows.Count; i++)
                     {
-                        lstOffice.Add(new ListItem(dtOffices.Rows[i]["ulb_name"].ToString(), dtOffices.Rows[i]["ulb_code"].ToString()));
+                        lstULB.Add(new ListItem(dtULB.Rows[i]["ulb_name"].ToString(), dtULB.Rows[i]["ulb_code"].ToString()));
                     }
-                    ddlULB.Items.AddRange(lstOffice.ToArray());
+                    ddlULB.Items.AddRange(lstULB.ToArray());
                     ddlULB.SelectedIndex = 0;
                 }
             }
@@ -132,29 +132,29 @@ namespace sybevan
 
                 // A ULB user's login name is expected to equal a ulb_name. When it does, the
                 // dropdown is locked to that ULB.
-                DataTable dtOfficeUnder = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "'");
-                if (dtOfficeUnder.Rows.Count > 0)
+                DataTable dtULB = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "'");
+                if (dtULB.Rows.Count > 0)
                 {
-                    ListItem liOffice = ddlULB.Items.FindByText(dtOfficeUnder.Rows[0]["ulb_name"].ToString().Trim());
-                    if (liOffice != null)
+                    ListItem liULB = ddlULB.Items.FindByText(dtULB.Rows[0]["ulb_name"].ToString().Trim());
+                    if (liULB != null)
                     {
                         ddlULB.ClearSelection();
-                        liOffice.Selected = true;
+                        liULB.Selected = true;
                     }
                     ddlULB.Enabled = false;
                 }
                 ddlplant_name.Items.Clear();
                 // The plant list is rebuilt from the user's name. LoadPlant runs right after in
                 // Page_Load and rebuilds it again from the selected ULB.
-                DataTable dtplant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "'  order by plant_name");
-                List<ListItem> lstulb = new List<ListItem>();
-                if (dtplant.Rows.Count > 0)
+                DataTable dtPlant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "'  order by plant_name");
+                List<ListItem> lstPlant = new List<ListItem>();
+                if (dtPlant.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtplant.Rows.Count; i++)
+                    for (int i = 0; i < dtPlant.Rows.Count; i++)
                     {
-                        lstulb.Add(new ListItem(dtplant.Rows[i]["plant_name"].ToString(), dtplant.Rows[i]["slno"].ToString()));
+                        lstPlant.Add(new ListItem(dtPlant.Rows[i]["plant_name"].ToString(), dtPlant.Rows[i]["slno"].ToString()));
                     }
-                    ddlplant_name.Items.AddRange(lstulb.ToArray());
+                    ddlplant_name.Items.AddRange(lstPlant.ToArray());
                     ddlplant_name.SelectedIndex = 0;
                 }
             }
@@ -247,11 +247,11 @@ namespace sybevan
         private int intFlag = 0;
 
         /// <summary>
-        /// Reorders dd/MM/yyyy into yyyy/MM/dd, whatever the method name suggests. For example,
+        /// Reorders dd/MM/yyyy into yyyy/MM/dd. For example,
         /// "05/03/2024" becomes "2024/03/05". Input shorter than 10 characters is logged and
         /// returned as it is.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -332,8 +332,8 @@ namespace sybevan
         {
             try
             {
-                double iTargetAspertender = 0;
-                double iAcheievecummulative_maxslno = 0;
+                double dblTargetAspertender = 0;
+                double dblAcheievecummulative_maxslno = 0;
                 // The opening row (isopening='Y') holds the total target for this plant and
                 // component. A weekly target cannot be saved until that row exists.
                 string strplanttotaltarget = "select * from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and isopening='Y'";
@@ -343,9 +343,9 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Total Target must be entered first')", true);
                     return;
                 }
-                // If the total is blank or not numeric, TryParse leaves iTargetAspertender at 0.
+                // If the total is blank or not numeric, TryParse leaves dblTargetAspertender at 0.
                 // Any positive latest achievement then trips the "Target already achieved" check.
-                double.TryParse(dtplantplantotaltarget.Rows[0]["target_aspertender"].ToString(), out iTargetAspertender);
+                double.TryParse(dtplantplantotaltarget.Rows[0]["target_aspertender"].ToString(), out dblTargetAspertender);
 
                 
                 
@@ -353,49 +353,49 @@ namespace sybevan
 
                 // The slno of the latest row for this plant and component is found by numeric
                 // maximum. Zero padding makes text order and number order agree anyway.
-                string strplanttotal = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
-                DataTable dtplant2 = objDataTransaction.SelectDataTable(strplanttotal);
-                string strplants = "";
-                if (dtplant2 != null)
+                string strMaxSlno = "select MAX(CAST(slno AS UNSIGNED)) AS maxrec from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "'";
+                DataTable dtMaxSlno = objDataTransaction.SelectDataTable(strMaxSlno);
+                string strMaxSlnoPadded = "";
+                if (dtMaxSlno != null)
                 {
                     // MAX returns NULL when there are no rows, and that shows up here as an empty
                     // string. It is turned into 0 so that int.Parse does not throw.
-                    if (dtplant2.Rows[0]["maxrec"].ToString() == "")
+                    if (dtMaxSlno.Rows[0]["maxrec"].ToString() == "")
                     {
-                        dtplant2.Rows[0]["maxrec"] = 0;
+                        dtMaxSlno.Rows[0]["maxrec"] = 0;
                     }
-                    strplants = int.Parse(dtplant2.Rows[0]["maxrec"].ToString()).ToString();
+                    strMaxSlnoPadded = int.Parse(dtMaxSlno.Rows[0]["maxrec"].ToString()).ToString();
                     // The value is left-padded to ten digits so it matches how slno is stored. For
                     // example, 42 becomes "0000000042". With maxrec 0 the result is "0000000000",
                     // which matches no row, so the previous-row checks are skipped.
-                    strplants = "0000000000".Substring(0, "0000000000".Length - strplants.Length) + strplants;                    
+                    strMaxSlnoPadded = "0000000000".Substring(0, "0000000000".Length - strMaxSlnoPadded.Length) + strMaxSlnoPadded;                    
                 }
 
                 
-                string strplant = "select achievement_cumulative,isopening,target_dt from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and slno='" + EscapeSql(strplants.ToString()) + "'";
-                DataTable dtplant = objDataTransaction.SelectDataTable(strplant);
-                if (dtplant.Rows.Count > 0)
+                string strLatest = "select achievement_cumulative,isopening,target_dt from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and slno='" + EscapeSql(strMaxSlnoPadded.ToString()) + "'";
+                DataTable dtLatest = objDataTransaction.SelectDataTable(strLatest);
+                if (dtLatest.Rows.Count > 0)
                 {
 
                     // The newest row still has isopening 'N', which means its achievement has not
                     // been entered yet. A new weekly target may not be stacked on top of it.
-                    if (dtplant.Rows[0]["isopening"].ToString() == "N")
+                    if (dtLatest.Rows[0]["isopening"].ToString() == "N")
                     {
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('First enter acheivement for previous target')", true);
                         return;
                     }
-                    double.TryParse(dtplant.Rows[0]["achievement_cumulative"].ToString(), out iAcheievecummulative_maxslno);
+                    double.TryParse(dtLatest.Rows[0]["achievement_cumulative"].ToString(), out dblAcheievecummulative_maxslno);
                     // This ParseExact runs before the TryParseExact check further down. A
                     // malformed set date therefore throws here, and the catch reports the record
                     // as not saved. It only reaches this point when a previous row exists.
-                    DateTime dtAchievemetdt = DateTime.ParseExact(txtset_dt.Text.Trim(), "dd/MM/yyyy", null);
-                    if (!(dtplant.Rows[0]["target_dt"] == System.DBNull.Value))
+                    DateTime dtNewSetdt = DateTime.ParseExact(txtset_dt.Text.Trim(), "dd/MM/yyyy", null);
+                    if (!(dtLatest.Rows[0]["target_dt"] == System.DBNull.Value))
                     {
                         // The stored target_dt is converted to dd/MM/yyyy before parsing. Both
                         // dates have a midnight time, so a set date equal to the previous target
                         // date is accepted. Only a strictly earlier date is rejected.
-                        DateTime dtMaxtargetdt = DateTime.ParseExact(clsContant.convertDate2(dtplant.Rows[0]["target_dt"].ToString().Trim()), "dd/MM/yyyy", null);
-                        if (dtAchievemetdt < dtMaxtargetdt)
+                        DateTime dtMaxtargetdt = DateTime.ParseExact(clsContant.convertDate2(dtLatest.Rows[0]["target_dt"].ToString().Trim()), "dd/MM/yyyy", null);
+                        if (dtNewSetdt < dtMaxtargetdt)
                         {
                             ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Date must be greater than previous target date')", true);
                             return;
@@ -405,7 +405,7 @@ namespace sybevan
                 // The comparison uses the newest row's cumulative achievement, not the opening
                 // row's. If there is no previous row, that value stays 0 and the check never
                 // fires. A value exactly equal to the target is not rejected.
-                if (iAcheievecummulative_maxslno > iTargetAspertender)
+                if (dblAcheievecummulative_maxslno > dblTargetAspertender)
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Target already achieved')", true);
                     return;
@@ -419,9 +419,9 @@ namespace sybevan
                 // This is the duplicate check, keyed on plant, component and set date. Two
                 // requests that pass this check at the same moment can still both insert, because
                 // nothing locks between this check and the insert.
-                string strvaccinationtask = "select * from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and set_dt='" + EscapeSql(clsContant.convDate_yyymmdd(txtset_dt.Text.Trim())) + "'";
-                DataTable dtvaccinationtask = objDataTransaction.SelectDataTable(strvaccinationtask);
-                if (dtvaccinationtask.Rows.Count > 0)
+                string strDuplicate = "select * from freshwasteplant_tartet_achivement where slno_plantno='" + EscapeSql(ddlplant_name.SelectedValue.ToString().Trim()) + "' and component_cd='" + EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim()) + "' and set_dt='" + EscapeSql(clsContant.convDate_yyymmdd(txtset_dt.Text.Trim())) + "'";
+                DataTable dtDuplicate = objDataTransaction.SelectDataTable(strDuplicate);
+                if (dtDuplicate.Rows.Count > 0)
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record already exist')", true);
                     return;
@@ -516,15 +516,15 @@ namespace sybevan
                 ddlplant_name.Items.Clear();
                 // This throws if the ULB list is empty, because SelectedItem is null. The
                 // exception is logged and the plant list stays cleared.
-                DataTable dtplant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "'  order by plant_name");
-                List<ListItem> lstulb = new List<ListItem>();
-                if (dtplant.Rows.Count > 0)
+                DataTable dtPlant = objDataTransaction.SelectDataTable("select distinct plant_name,slno from freshwaste_plantmaster where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "'  order by plant_name");
+                List<ListItem> lstPlant = new List<ListItem>();
+                if (dtPlant.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtplant.Rows.Count; i++)
+                    for (int i = 0; i < dtPlant.Rows.Count; i++)
                     {
-                        lstulb.Add(new ListItem(dtplant.Rows[i]["plant_name"].ToString(), dtplant.Rows[i]["slno"].ToString()));
+                        lstPlant.Add(new ListItem(dtPlant.Rows[i]["plant_name"].ToString(), dtPlant.Rows[i]["slno"].ToString()));
                     }
-                    ddlplant_name.Items.AddRange(lstulb.ToArray());
+                    ddlplant_name.Items.AddRange(lstPlant.ToArray());
                     ddlplant_name.SelectedIndex = 0;
                 }
             }
@@ -574,15 +574,15 @@ namespace sybevan
             try
             {
                 ddlcomponent_type.Items.Clear();
-                DataTable dtplant = objDataTransaction.SelectDataTable("select distinct component_type from freshwasteplant_component_master");
-                List<ListItem> lstulb = new List<ListItem>();
-                if (dtplant.Rows.Count > 0)
+                DataTable dtComponentType = objDataTransaction.SelectDataTable("select distinct component_type from freshwasteplant_component_master");
+                List<ListItem> lstComponentType = new List<ListItem>();
+                if (dtComponentType.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtplant.Rows.Count; i++)
+                    for (int i = 0; i < dtComponentType.Rows.Count; i++)
                     {
-                        lstulb.Add(new ListItem(dtplant.Rows[i]["component_type"].ToString(), dtplant.Rows[i]["component_type"].ToString()));
+                        lstComponentType.Add(new ListItem(dtComponentType.Rows[i]["component_type"].ToString(), dtComponentType.Rows[i]["component_type"].ToString()));
                     }
-                    ddlcomponent_type.Items.AddRange(lstulb.ToArray());
+                    ddlcomponent_type.Items.AddRange(lstComponentType.ToArray());
                     ddlcomponent_type.SelectedIndex = 0;
                 }
             }
@@ -598,15 +598,15 @@ namespace sybevan
             {
                 ddlcomponent_nm.Items.Clear();
                 // Component codes are sorted numerically, so "10" comes after "9".
-                DataTable dtplant = objDataTransaction.SelectDataTable("select distinct component_nm,component_cd from freshwasteplant_component_master where component_type='" + EscapeSql(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' order by cast(component_cd as unsigned)");
-                List<ListItem> lstulb = new List<ListItem>();
-                if (dtplant.Rows.Count > 0)
+                DataTable dtComponentName = objDataTransaction.SelectDataTable("select distinct component_nm,component_cd from freshwasteplant_component_master where component_type='" + EscapeSql(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' order by cast(component_cd as unsigned)");
+                List<ListItem> lstComponentName = new List<ListItem>();
+                if (dtComponentName.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtplant.Rows.Count; i++)
+                    for (int i = 0; i < dtComponentName.Rows.Count; i++)
                     {
-                        lstulb.Add(new ListItem(dtplant.Rows[i]["component_nm"].ToString(), dtplant.Rows[i]["component_cd"].ToString()));
+                        lstComponentName.Add(new ListItem(dtComponentName.Rows[i]["component_nm"].ToString(), dtComponentName.Rows[i]["component_cd"].ToString()));
                     }
-                    ddlcomponent_nm.Items.AddRange(lstulb.ToArray());
+                    ddlcomponent_nm.Items.AddRange(lstComponentName.ToArray());
                     ddlcomponent_nm.SelectedIndex = 0;
                 }
             }
@@ -623,10 +623,10 @@ namespace sybevan
                 txtunit.Text = "";
                 // If no row matches, the unit stays empty, and the insert then stores NULL for
                 // unit.
-                DataTable dtplant = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + EscapeSql(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='"+EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim())+"'");
-                if (dtplant.Rows.Count > 0)
+                DataTable dtUnit = objDataTransaction.SelectDataTable("select unit from freshwasteplant_component_master where component_type='" + EscapeSql(ddlcomponent_type.SelectedItem.ToString().Trim()) + "' and component_cd='"+EscapeSql(ddlcomponent_nm.SelectedValue.ToString().Trim())+"'");
+                if (dtUnit.Rows.Count > 0)
                 {
-                    txtunit.Text = dtplant.Rows[0]["unit"].ToString();
+                    txtunit.Text = dtUnit.Rows[0]["unit"].ToString();
                     
                 }
             }

@@ -67,22 +67,22 @@ namespace sybevan
         {
             try
             {
-                DataTable dtgscm = objDataTransaction.SelectDataTable("select * from ulb_master order by ulb_name");
-                List<ListItem> collDistric = new List<ListItem>();
-                if (dtgscm.Rows.Count > 0)
+                DataTable dtULB = objDataTransaction.SelectDataTable("select * from ulb_master order by ulb_name");
+                List<ListItem> lstULB = new List<ListItem>();
+                if (dtULB.Rows.Count > 0)
                 {
                     ddlULB.Items.Clear();
-                    for (int i = 0; i < dtgscm.Rows.Count; i++)
+                    for (int i = 0; i < dtULB.Rows.Count; i++)
                     {
-                        collDistric.Add(new ListItem(dtgscm.Rows[i]["ulb_name"].ToString(), dtgscm.Rows[i]["ulb_code"].ToString()));
+                        lstULB.Add(new ListItem(dtULB.Rows[i]["ulb_name"].ToString(), dtULB.Rows[i]["ulb_code"].ToString()));
                     }
-                    ddlULB.Items.AddRange(collDistric.ToArray());
+                    ddlULB.Items.AddRange(lstULB.ToArray());
                     ddlULB.SelectedIndex = 0;
                 }
             }
-            catch (Exception eUR)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(eUR, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
         private void LockControls()
@@ -97,14 +97,14 @@ namespace sybevan
                 {
                     return;
                 }
-                DataTable dtgscm11111 = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "'");
-                if (dtgscm11111.Rows.Count > 0)
+                DataTable dtULB = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "'");
+                if (dtULB.Rows.Count > 0)
                 {
-                    ListItem rr111 = ddlULB.Items.FindByText(dtgscm11111.Rows[0]["ulb_name"].ToString().Trim());
-                    if (rr111 != null)
+                    ListItem liULB = ddlULB.Items.FindByText(dtULB.Rows[0]["ulb_name"].ToString().Trim());
+                    if (liULB != null)
                     {
                         ddlULB.ClearSelection();
-                        rr111.Selected = true;
+                        liULB.Selected = true;
                     }
                     // Any other user whose login name matches a ULB name is pinned to that ULB. If
                     // no ULB matches, the list stays enabled.
@@ -113,37 +113,37 @@ namespace sybevan
                 ddlWard.Items.Clear();
                 // Wards are looked up by the session name, not the selected ULB, so the ward list
                 // follows the login even when the ULB list is free to change.
-                DataTable dtgscm1 = objDataTransaction.SelectDataTable("select distinct ward_no from pathashree_works where ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "'");
-                List<ListItem> collDistric1 = new List<ListItem>();
-                if (dtgscm1.Rows.Count > 0)
+                DataTable dtWard = objDataTransaction.SelectDataTable("select distinct ward_no from pathashree_works where ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "'");
+                List<ListItem> lstWard = new List<ListItem>();
+                if (dtWard.Rows.Count > 0)
                 {
                     ddlWard.Items.Clear();
-                    for (int i = 0; i < dtgscm1.Rows.Count; i++)
+                    for (int i = 0; i < dtWard.Rows.Count; i++)
                     {
-                        collDistric1.Add(new ListItem(dtgscm1.Rows[i]["ward_no"].ToString(), dtgscm1.Rows[i]["ward_no"].ToString()));
+                        lstWard.Add(new ListItem(dtWard.Rows[i]["ward_no"].ToString(), dtWard.Rows[i]["ward_no"].ToString()));
                     }
-                    ddlWard.Items.AddRange(collDistric1.ToArray());
+                    ddlWard.Items.AddRange(lstWard.ToArray());
                     ddlWard.SelectedIndex = 0;
                 }
 
                 ddlRoad.Items.Clear();
                 // ddlWard.SelectedItem is null when no ward was found, which throws here; the
                 // catch logs it and the road list stays empty.
-                DataTable dtgscm2 = objDataTransaction.SelectDataTable(@"select distinct wk_name,slno from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and ward_no='" + SqlEscape(ddlWard.SelectedItem.Text.Trim()) + @"'  order by wk_name");
-                List<ListItem> collDistric2 = new List<ListItem>();
-                if (dtgscm2.Rows.Count > 0)
+                DataTable dtRoad = objDataTransaction.SelectDataTable(@"select distinct wk_name,slno from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and ward_no='" + SqlEscape(ddlWard.SelectedItem.Text.Trim()) + @"'  order by wk_name");
+                List<ListItem> lstRoad = new List<ListItem>();
+                if (dtRoad.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtgscm2.Rows.Count; i++)
+                    for (int i = 0; i < dtRoad.Rows.Count; i++)
                     {
-                        collDistric2.Add(new ListItem(dtgscm2.Rows[i]["wk_name"].ToString(), dtgscm2.Rows[i]["slno"].ToString()));
+                        lstRoad.Add(new ListItem(dtRoad.Rows[i]["wk_name"].ToString(), dtRoad.Rows[i]["slno"].ToString()));
                     }
-                    ddlRoad.Items.AddRange(collDistric2.ToArray());
+                    ddlRoad.Items.AddRange(lstRoad.ToArray());
                     ddlRoad.SelectedIndex = 0;
                 }
             }
-            catch (Exception eUR)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(eUR, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
 
@@ -160,22 +160,22 @@ namespace sybevan
             try
             {
                 ddlWard.Items.Clear();
-                DataTable dtgscm2 = objDataTransaction.SelectDataTable("select distinct ward_no from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "'");
-                List<ListItem> collDistric2 = new List<ListItem>();
-                if (dtgscm2.Rows.Count > 0)
+                DataTable dtWard = objDataTransaction.SelectDataTable("select distinct ward_no from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "'");
+                List<ListItem> lstWard = new List<ListItem>();
+                if (dtWard.Rows.Count > 0)
                 {
                     ddlWard.Items.Clear();
-                    for (int i = 0; i < dtgscm2.Rows.Count; i++)
+                    for (int i = 0; i < dtWard.Rows.Count; i++)
                     {
-                        collDistric2.Add(new ListItem(dtgscm2.Rows[i]["ward_no"].ToString(), dtgscm2.Rows[i]["ward_no"].ToString()));
+                        lstWard.Add(new ListItem(dtWard.Rows[i]["ward_no"].ToString(), dtWard.Rows[i]["ward_no"].ToString()));
                     }
-                    ddlWard.Items.AddRange(collDistric2.ToArray());
+                    ddlWard.Items.AddRange(lstWard.ToArray());
                     ddlWard.SelectedIndex = 0;
                 }
             }
-            catch (Exception eUR)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(eUR, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
         private void LoadRoad()
@@ -185,21 +185,21 @@ namespace sybevan
                 ddlRoad.Items.Clear();
                 // Roads depend on both the chosen ULB and ward, so this must run after LoadWard
                 // has set the ward selection.
-                DataTable dtgscm2 = objDataTransaction.SelectDataTable(@"select distinct wk_name,slno from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and ward_no='" + SqlEscape(ddlWard.SelectedItem.Text.Trim()) + @"'  order by wk_name");
-                List<ListItem> collDistric2 = new List<ListItem>();
-                if (dtgscm2.Rows.Count > 0)
+                DataTable dtRoad = objDataTransaction.SelectDataTable(@"select distinct wk_name,slno from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and ward_no='" + SqlEscape(ddlWard.SelectedItem.Text.Trim()) + @"'  order by wk_name");
+                List<ListItem> lstRoad = new List<ListItem>();
+                if (dtRoad.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtgscm2.Rows.Count; i++)
+                    for (int i = 0; i < dtRoad.Rows.Count; i++)
                     {
-                        collDistric2.Add(new ListItem(dtgscm2.Rows[i]["wk_name"].ToString(), dtgscm2.Rows[i]["slno"].ToString()));
+                        lstRoad.Add(new ListItem(dtRoad.Rows[i]["wk_name"].ToString(), dtRoad.Rows[i]["slno"].ToString()));
                     }
-                    ddlRoad.Items.AddRange(collDistric2.ToArray());
+                    ddlRoad.Items.AddRange(lstRoad.ToArray());
                     ddlRoad.SelectedIndex = 0;
                 }
             }
-            catch (Exception eUR)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(eUR, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
         /// <summary>
@@ -255,36 +255,36 @@ namespace sybevan
                 // Matches on ULB name, road name and the road's slno together, so a road renamed
                 // or moved between towns yields no row and the boxes keep the blank and zero
                 // defaults set just above.
-                DataTable dtgscm2 = objDataTransaction.SelectDataTable(@"select impl_agency,exe_total,hh_benefited,pop_benefited,area_benefited from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and wk_name='" + SqlEscape(ddlRoad.SelectedItem.Text.Trim()) + "' and slno='" + SqlEscape(ddlRoad.SelectedValue.ToString()) + @"'");
-                if (dtgscm2.Rows.Count > 0)
+                DataTable dtRoad = objDataTransaction.SelectDataTable(@"select impl_agency,exe_total,hh_benefited,pop_benefited,area_benefited from pathashree_works where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and wk_name='" + SqlEscape(ddlRoad.SelectedItem.Text.Trim()) + "' and slno='" + SqlEscape(ddlRoad.SelectedValue.ToString()) + @"'");
+                if (dtRoad.Rows.Count > 0)
                 {
                     // Boxes for NULL columns keep the defaults set above instead of showing an
                     // empty string.
-                    if (dtgscm2.Rows[0]["impl_agency"] != DBNull.Value)
+                    if (dtRoad.Rows[0]["impl_agency"] != DBNull.Value)
                     {
-                        txtagncy_nm.Text = dtgscm2.Rows[0]["impl_agency"].ToString();
+                        txtagncy_nm.Text = dtRoad.Rows[0]["impl_agency"].ToString();
                     }
-                    if (dtgscm2.Rows[0]["exe_total"] != DBNull.Value)
+                    if (dtRoad.Rows[0]["exe_total"] != DBNull.Value)
                     {
-                        txtexecrdlngth.Text = dtgscm2.Rows[0]["exe_total"].ToString();
+                        txtexecrdlngth.Text = dtRoad.Rows[0]["exe_total"].ToString();
                     }
-                    if (dtgscm2.Rows[0]["hh_benefited"] != DBNull.Value)
+                    if (dtRoad.Rows[0]["hh_benefited"] != DBNull.Value)
                     {
-                        txtHHbenefited.Text = dtgscm2.Rows[0]["hh_benefited"].ToString();
+                        txtHHbenefited.Text = dtRoad.Rows[0]["hh_benefited"].ToString();
                     }
-                    if (dtgscm2.Rows[0]["pop_benefited"] != DBNull.Value)
+                    if (dtRoad.Rows[0]["pop_benefited"] != DBNull.Value)
                     {
-                        txtPopbenefited.Text = dtgscm2.Rows[0]["pop_benefited"].ToString();
+                        txtPopbenefited.Text = dtRoad.Rows[0]["pop_benefited"].ToString();
                     }
-                    if (dtgscm2.Rows[0]["area_benefited"] != DBNull.Value)
+                    if (dtRoad.Rows[0]["area_benefited"] != DBNull.Value)
                     {
-                        txtAreabenefited.Text = dtgscm2.Rows[0]["area_benefited"].ToString();
+                        txtAreabenefited.Text = dtRoad.Rows[0]["area_benefited"].ToString();
                     }
                 }
             }
-            catch (Exception eUR)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(eUR, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
         protected void linkLogout_Click(object sender, EventArgs e)
@@ -302,9 +302,9 @@ namespace sybevan
                 // caught below and logged.
                 Response.Redirect("~/Account/Login.aspx", true);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(ex1, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
         protected void linkPreviousPage_Click(object sender, EventArgs e)
@@ -315,9 +315,9 @@ namespace sybevan
                 // exception is raised.
                 Response.Redirect("~/default.aspx", false);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                clsLogWriter.writeEx(ex1, this);
+                clsLogWriter.writeEx(ex, this);
             }
         }
         protected void btnReport_Click(object sender, EventArgs e)
@@ -329,7 +329,7 @@ namespace sybevan
         /// Expects dd/MM/yyyy input, so 25/12/2023 becomes 2023/12/25; shorter input throws, the
         /// error is logged and the input comes back unchanged.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -403,7 +403,7 @@ namespace sybevan
             {
                 TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
                 DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-                string strExitingDate = indianTime.ToString("yyyy-MM-dd HH:mm:ss");
+                string strUpdDate = indianTime.ToString("yyyy-MM-dd HH:mm:ss");
 
                 // ToSqlNumber returns the literal NULL for an empty box, a canonical number for
                 // valid input, and null for anything unparsable; only that last case blocks the
@@ -420,7 +420,7 @@ namespace sybevan
                     // The update keys on ulb_code and slno, while Loadinformation reads by
                     // ulb_name, wk_name and slno; a row must agree on both pairs for what is shown
                     // to be what is saved.
-                    string strquery = "update pathashree_works set hh_benefited=" + strHHbenefited + ",pop_benefited=" + strPopbenefited + ",area_benefited=" + strAreabenefited + ",upd_dt='" + strExitingDate + "' where ulb_code='" + SqlEscape(ddlULB.SelectedValue.ToString().Trim()) + "' and slno='" + SqlEscape(ddlRoad.SelectedValue.ToString().Trim()) + "'";
+                    string strquery = "update pathashree_works set hh_benefited=" + strHHbenefited + ",pop_benefited=" + strPopbenefited + ",area_benefited=" + strAreabenefited + ",upd_dt='" + strUpdDate + "' where ulb_code='" + SqlEscape(ddlULB.SelectedValue.ToString().Trim()) + "' and slno='" + SqlEscape(ddlRoad.SelectedValue.ToString().Trim()) + "'";
                     int iResult = objDataTransaction.executeNonSelectSQL(strquery);
                     // Zero affected rows means no row matched the ULB code and slno, so the user
                     // is told the record was not saved even though no exception occurred.

@@ -223,7 +223,7 @@ namespace sybevan
             }
         }
 
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {

@@ -280,7 +280,7 @@ namespace sybevan
         /// This expects "dd/MM/yyyy..." and returns "yyyy/MM/dd". For example, "25/12/2023" becomes
         /// "2023/12/25". Shorter input throws, is logged, and is returned unchanged.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -614,7 +614,7 @@ namespace sybevan
                                         ws.Cells[intRow, 7].Value = dtblDtl.Rows[j][9].ToString();
                                     }
 
-                                    double dNoo = double.NaN;
+                                    double dblPercent = double.NaN;
                                     // Percentage of the plan's daily target reached on this day.
                                     // Example: 45 MT processed against a daily target of 60 MT
                                     // gives 45 / 60 * 100 = 75. The value is rounded to two
@@ -623,18 +623,18 @@ namespace sybevan
                                     // figure the cell stays empty and, as NaN, gets no fill.
                                     if (dtblDtl.Rows[j][9] != DBNull.Value && dtExelData.Rows[i][41] != DBNull.Value)
                                     {
-                                        dNoo = double.Parse(dtblDtl.Rows[j][9].ToString()) / double.Parse(dtExelData.Rows[i][41].ToString()) * 100;
-                                        dNoo = Math.Round(dNoo, 2);
+                                        dblPercent = double.Parse(dtblDtl.Rows[j][9].ToString()) / double.Parse(dtExelData.Rows[i][41].ToString()) * 100;
+                                        dblPercent = Math.Round(dblPercent, 2);
 
 
-                                        ws.Cells[intRow, 8].Value = dNoo.ToString();
+                                        ws.Cells[intRow, 8].Value = dblPercent.ToString();
                                     }
 
                                     // The three bands share the rounded value. Below 50 is red, 50
                                     // to 80 inclusive is yellow, above 80 is green. The boundaries
                                     // here and in the next two tests must stay contiguous, or some
                                     // values get no fill.
-                                    if (dNoo < 50)
+                                    if (dblPercent < 50)
                                     {
                                         using (ExcelRange r25 = ws.Cells[intRow, 8, intRow, 8])
                                         {
@@ -652,7 +652,7 @@ namespace sybevan
                                     // A NaN result matches none of the three comparisons, so the
                                     // cell keeps no fill. NaN comes from a missing figure, or from
                                     // a 0/0 daily target and processed quantity.
-                                    if (dNoo >= 50 && dNoo <= 80)
+                                    if (dblPercent >= 50 && dblPercent <= 80)
                                     {
                                         using (ExcelRange r25 = ws.Cells[intRow, 8, intRow, 8])
                                         {
@@ -669,7 +669,7 @@ namespace sybevan
 
                                     // A zero daily target with a positive processed quantity gives
                                     // positive infinity, which falls into this green band.
-                                    if (dNoo > 80)
+                                    if (dblPercent > 80)
                                     {
                                         using (ExcelRange r25 = ws.Cells[intRow, 8, intRow, 8])
                                         {

@@ -254,17 +254,17 @@ namespace sybevan
                             {
                                 // MySQL "LIMIT offset,count" is used here; the order by slno keeps
                                 // the chunking stable between the week queries of one group.
-                                DataTable dt10 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "' order by slno limit " + intTemp.ToString() + "," + intRem.ToString());
-                                if (dt10.Rows.Count > 0)
+                                DataTable dtWeek = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "' order by slno limit " + intTemp.ToString() + "," + intRem.ToString());
+                                if (dtWeek.Rows.Count > 0)
                                 {
                                     //Sum up qnty_disposd_ontheday of particular week
                                     double dblWeekSum = 0;
-                                    for (int m = 0; m < dt10.Rows.Count; m++)
+                                    for (int m = 0; m < dtWeek.Rows.Count; m++)
                                     {
                                         // A day with no RDF quantity adds nothing to the week.
-                                        if (dt10.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
+                                        if (dtWeek.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
                                         {
-                                            dblWeekSum = dblWeekSum + (double.Parse(dt10.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                            dblWeekSum = dblWeekSum + (double.Parse(dtWeek.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
                                         }
                                     }
                                     //Sum up qnty_disposd_ontheday of particular week
@@ -272,18 +272,18 @@ namespace sybevan
                                     // The week label is the challan date of the first and the last
                                     // row of the chunk in slno order, so the dates are not
                                     // re-sorted.
-                                    strRefDt = (clsContant.convertDate2(dt10.Rows[0]["date_ref_challan"].ToString())) + " -- " + (clsContant.convertDate2(dt10.Rows[dt10.Rows.Count - 1]["date_ref_challan"].ToString()));
+                                    strRefDt = (clsContant.convertDate2(dtWeek.Rows[0]["date_ref_challan"].ToString())) + " -- " + (clsContant.convertDate2(dtWeek.Rows[dtWeek.Rows.Count - 1]["date_ref_challan"].ToString()));
                                     double dbltrgtdtwklymsw = 0, dblPercentage = 0;
                                     // The weekly RDF target comes from the first master row
                                     // matching the same ULB and dumpsite. With no match, the
                                     // target and the percentage stay 0 and the row is coloured
                                     // red.
-                                    DataTable dt11 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
-                                    if (dt11.Rows.Count > 0)
+                                    DataTable dtWeekMaster = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
+                                    if (dtWeekMaster.Rows.Count > 0)
                                     {
-                                        if (dt11.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                        if (dtWeekMaster.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
                                         {
-                                            dbltrgtdtwklymsw = double.Parse((dt11.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
+                                            dbltrgtdtwklymsw = double.Parse((dtWeekMaster.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
                                             // Percentage of target reached, e.g. 350 MT disposed
                                             // against a 500 MT target gives 350 / 500 * 100 = 70.
                                             dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
@@ -341,28 +341,28 @@ namespace sybevan
                             // the remainder query below starts right after the last full week.
                             for (int j = 0; j < intQs; j++)
                             {
-                                DataTable dt11 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "' order by slno limit " + intTemp.ToString() + ",7");
-                                if (dt11.Rows.Count > 0)
+                                DataTable dtWeek = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "' order by slno limit " + intTemp.ToString() + ",7");
+                                if (dtWeek.Rows.Count > 0)
                                 {
                                     //Sum up qnty_disposd_ontheday of particular week
                                     double dblWeekSum = 0;
-                                    for (int m = 0; m < dt11.Rows.Count; m++)
+                                    for (int m = 0; m < dtWeek.Rows.Count; m++)
                                     {
-                                        if (dt11.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
+                                        if (dtWeek.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
                                         {
-                                            dblWeekSum = dblWeekSum + (double.Parse(dt11.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                            dblWeekSum = dblWeekSum + (double.Parse(dtWeek.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
                                         }
                                     }
                                     //Sum up qnty_disposd_ontheday of particular week
                                     string strRefDt = "";
-                                    strRefDt = (clsContant.convertDate2(dt11.Rows[0]["date_ref_challan"].ToString())) + " -- " + (clsContant.convertDate2(dt11.Rows[dt11.Rows.Count - 1]["date_ref_challan"].ToString()));
+                                    strRefDt = (clsContant.convertDate2(dtWeek.Rows[0]["date_ref_challan"].ToString())) + " -- " + (clsContant.convertDate2(dtWeek.Rows[dtWeek.Rows.Count - 1]["date_ref_challan"].ToString()));
                                     double dbltrgtdtwklymsw = 0, dblPercentage = 0;
-                                    DataTable dt12 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
-                                    if (dt12.Rows.Count > 0)
+                                    DataTable dtWeekMaster = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
+                                    if (dtWeekMaster.Rows.Count > 0)
                                     {
-                                        if (dt12.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                        if (dtWeekMaster.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
                                         {
-                                            dbltrgtdtwklymsw = double.Parse((dt12.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
+                                            dbltrgtdtwklymsw = double.Parse((dtWeekMaster.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
                                             dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
                                             dblPercentage = Math.Round(dblPercentage, 2);
                                         }
@@ -416,28 +416,28 @@ namespace sybevan
                             // e.g. rows 15 to 17 of 17.
                             if (intRem != 0)
                             {
-                                DataTable dt13 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "' order by slno limit " + intTemp.ToString() + "," + intRem.ToString());
-                                if (dt13.Rows.Count > 0)
+                                DataTable dtWeek = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_dtl where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "' order by slno limit " + intTemp.ToString() + "," + intRem.ToString());
+                                if (dtWeek.Rows.Count > 0)
                                 {
                                     //Sum up qnty_disposd_ontheday of particular week
                                     double dblWeekSum = 0;
-                                    for (int m = 0; m < dt13.Rows.Count; m++)
+                                    for (int m = 0; m < dtWeek.Rows.Count; m++)
                                     {
-                                        if (dt13.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
+                                        if (dtWeek.Rows[m]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value)
                                         {
-                                            dblWeekSum = dblWeekSum + (double.Parse(dt13.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
+                                            dblWeekSum = dblWeekSum + (double.Parse(dtWeek.Rows[m]["qnty_disposd_ontheday_rdf"].ToString()));
                                         }
                                     }
                                     //Sum up qnty_disposd_ontheday of particular week
                                     string strRefDt = "";
-                                    strRefDt = (clsContant.convertDate2(dt13.Rows[0]["date_ref_challan"].ToString())) + " -- " + (clsContant.convertDate2(dt13.Rows[dt13.Rows.Count - 1]["date_ref_challan"].ToString()));
+                                    strRefDt = (clsContant.convertDate2(dtWeek.Rows[0]["date_ref_challan"].ToString())) + " -- " + (clsContant.convertDate2(dtWeek.Rows[dtWeek.Rows.Count - 1]["date_ref_challan"].ToString()));
                                     double dbltrgtdtwklymsw = 0, dblPercentage = 0;
-                                    DataTable dt14 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
-                                    if (dt14.Rows.Count > 0)
+                                    DataTable dtWeekMaster = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(dtulbdumpsite.Rows[k][0].ToString()) + "' and dumpsite_name='" + EscapeSql(dtulbdumpsite.Rows[k][1].ToString()) + "'");
+                                    if (dtWeekMaster.Rows.Count > 0)
                                     {
-                                        if (dt14.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                        if (dtWeekMaster.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
                                         {
-                                            dbltrgtdtwklymsw = double.Parse((dt14.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
+                                            dbltrgtdtwklymsw = double.Parse((dtWeekMaster.Rows[0]["trgywklyrdfdisposal"]).ToString().Trim());
                                             dblPercentage = (dblWeekSum / dbltrgtdtwklymsw) * 100;
                                             // Rounded to 2 decimals before banding, so a value such as
                                             // 99.004 shows as 99 and falls in the yellow band.
@@ -498,7 +498,7 @@ namespace sybevan
 
         }
 
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -780,22 +780,22 @@ namespace sybevan
                                     }
                                     // Inert, good earth and RDF (columns 15 to 17); a missing one
                                     // counts as 0.
-                                    double w, x, y, dblDisposalTarget;
-                                    double.TryParse(dtDtl.Rows[j][15].ToString(), out w);
-                                    double.TryParse(dtDtl.Rows[j][16].ToString(), out x);
-                                    double.TryParse(dtDtl.Rows[j][17].ToString(), out y);
+                                    double dblInert, dblGoodEarth, dblRDF, dblDisposalTarget;
+                                    double.TryParse(dtDtl.Rows[j][15].ToString(), out dblInert);
+                                    double.TryParse(dtDtl.Rows[j][16].ToString(), out dblGoodEarth);
+                                    double.TryParse(dtDtl.Rows[j][17].ToString(), out dblRDF);
                                     // Moisture content (column 18) is written to the sheet but is
                                     // not part of the total, e.g. inert 10 + good earth 5 + RDF 3
                                     // = 18.
-                                    double z = w + x + y;
-                                    worksheet.Cells[intRowNo, 14].Value = (z).ToString();//14
+                                    double dblDisposed = dblInert + dblGoodEarth + dblRDF;
+                                    worksheet.Cells[intRowNo, 14].Value = (dblDisposed).ToString();//14
                                     double dblPercent2 = double.NaN;
                                     // Disposed percentage = total / daily disposal target (detail
                                     // column 22) * 100, e.g. 18 / 20 * 100 = 90, which falls in
                                     // the green band. With no target it stays empty, like dblPercent.
                                     if (double.TryParse(dtDtl.Rows[j][22].ToString(), out dblDisposalTarget))
                                     {
-                                        dblPercent2 = ((z / dblDisposalTarget) * 100);
+                                        dblPercent2 = ((dblDisposed / dblDisposalTarget) * 100);
                                         dblPercent2 = Math.Round(dblPercent2, 2);
                                     }
                                     worksheet.Cells[intRowNo, 15].Value = dblPercent2;//15
@@ -956,12 +956,12 @@ namespace sybevan
             double dblestm_qnty_tobe_processed_perday = 0, dblPercentage = 0;
             try
             {
-                DataTable dt111 = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(strULB) + "' and dumpsite_name='" + EscapeSql(strDumpsiteNm) + "'");
-                if (dt111.Rows.Count > 0)
+                DataTable dtLegacy = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + EscapeSql(strULB) + "' and dumpsite_name='" + EscapeSql(strDumpsiteNm) + "'");
+                if (dtLegacy.Rows.Count > 0)
                 {
                     // Only the first matching master row is used, if more than one row shares the
                     // ULB and dumpsite name.
-                    dblestm_qnty_tobe_processed_perday = double.Parse((dt111.Rows[0]["estm_qnty_tobe_processed_perday"]).ToString().Trim());
+                    dblestm_qnty_tobe_processed_perday = double.Parse((dtLegacy.Rows[0]["estm_qnty_tobe_processed_perday"]).ToString().Trim());
                     dblPercentage = dbldailyprocqnty / dblestm_qnty_tobe_processed_perday * 100;
                 }
             }

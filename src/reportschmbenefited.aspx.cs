@@ -209,7 +209,7 @@ namespace sybevan
         /// Rearranges a "dd/MM/yyyy" string into "yyyy/MM/dd" by fixed positions. Input shorter
         /// than 10 characters throws inside Substring and is returned unchanged after logging.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
