@@ -7,7 +7,7 @@ using Xunit;
 namespace SiteTests
 {
     /// <summary>
-    /// Fresh-waste data entry (issue 3): plant master, total target, weekly target and weekly
+    /// Fresh-waste data entry: plant master, total target, weekly target and weekly
     /// achievement. These tests own freshwaste_plantmaster and freshwasteplant_tartet_achivement
     /// rows of the ULBs Bally (101) and Barasat (102) and remove them again.
     /// </summary>
