@@ -8,7 +8,7 @@ namespace sybevan
 {
     /// <summary>
     /// Appends errors to App_Data/ErrorLog.txt. It never throws, and it passes over the
-    /// ThreadAbortException of Response.End() and Response.Redirect(..., true).
+    /// ThreadAbortException of Response.Redirect(..., true).
     /// </summary>
     public class clsLogWriter
     {

@@ -846,9 +846,10 @@ namespace sybevan
                     }
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(pckg.GetAsByteArray());
-                    // Response.End stops the request by throwing ThreadAbortException, which the
-                    // catch below also receives and logs.
-                    Response.End();
+                    // The workbook is sent and the rest of the page's output is suppressed.
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    Context.ApplicationInstance.CompleteRequest();
                 }
 
             }

@@ -770,9 +770,8 @@ namespace sybevan
                     worksheet.Protection.IsProtected = false;
                     worksheet.Protection.AllowSelectLockedCells = false;
 
-                    // Response.End stops the page after the file is written, so no page markup is
-                    // appended to the spreadsheet. The ThreadAbortException it raises is caught by
-                    // the handler below and logged.
+                    // After the file is written the page's own output is suppressed, so no page
+                    // markup is appended to the spreadsheet.
                     Response.Clear();
                     if (chkAllULB.Visible && chkAllULB.Checked)
                     {
@@ -786,7 +785,9 @@ namespace sybevan
                     }
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(excel.GetAsByteArray());
-                    Response.End();
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    Context.ApplicationInstance.CompleteRequest();
                 }
                
             }

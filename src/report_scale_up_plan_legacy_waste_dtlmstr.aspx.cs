@@ -661,9 +661,7 @@ namespace sybevan
 				ws.Protection.AllowSelectLockedCells = false;
 				
 				// Anything already buffered for the page is cleared before the workbook bytes go
-				// out. Response.End then stops the rest of the page from being rendered into the
-				// download; it does this by throwing ThreadAbortException, which the catch below
-				// logs.
+				// out, and the rest of the page is then kept out of the download.
 				Response.Clear();
                 if (this.chkAllULB.Visible && this.chkAllULB.Checked)
                 {
@@ -678,7 +676,9 @@ namespace sybevan
                 }
                 Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                 Response.BinaryWrite(pck.GetAsByteArray());
-                Response.End();
+                Response.Flush();
+                Response.SuppressContent = true;
+                Context.ApplicationInstance.CompleteRequest();
                 }
             }
             catch (Exception ex)

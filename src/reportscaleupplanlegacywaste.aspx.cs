@@ -767,10 +767,10 @@ namespace sybevan
                     }
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(pck.GetAsByteArray());
-                    // Response.End ends the request by raising ThreadAbortException inside this
-                    // try. The catch below then logs it. The file has already been written by that
-                    // point.
-                    Response.End();
+                    // The request ends here without the page's own output.
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    Context.ApplicationInstance.CompleteRequest();
                 }
 
             }

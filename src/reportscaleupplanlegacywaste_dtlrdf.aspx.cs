@@ -924,9 +924,10 @@ namespace sybevan
                     Response.AddHeader("content-disposition", "attachment;  filename=\"" + "All ULB_Scalup Plan-Legacy Waste-Detail Report.xlsx\"");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(excelPackage.GetAsByteArray());
-                    // Response.End aborts the thread in .NET Framework. The catch below sees that
-                    // abort, and it is raised again after the handler runs.
-                    Response.End();
+                    // The request ends here without the page's own output.
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    Context.ApplicationInstance.CompleteRequest();
 
                 }
 

@@ -561,7 +561,9 @@ namespace sybevan
                          "attachment;  filename=\"" + ddlULB.SelectedItem.Text + "_Schmeme Benefited Report.xlsx\"");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                     Response.BinaryWrite(pack.GetAsByteArray());
-                    Response.End();
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    Context.ApplicationInstance.CompleteRequest();
                 }
 
 
@@ -632,7 +634,9 @@ namespace sybevan
                         // Unlike the Excel export, the CSV file always gets the same fixed name.
                         Response.AddHeader("content-disposition", "attachment; filename=\"scheme benefited.csv\"");
                         Response.Write(ToCSV(table));
-                        Response.End();
+                        Response.Flush();
+                        Response.SuppressContent = true;
+                        Context.ApplicationInstance.CompleteRequest();
                     }
                 }
             }

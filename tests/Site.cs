@@ -134,9 +134,15 @@ namespace SiteTests
                     .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]+>", "")).Trim()).ToList()).ToList();
         }
 
-        /// <summary>The cells of the downloaded workbook's first sheet, by reference ("A1").</summary>
+        /// <summary>
+        /// The cells of the downloaded workbook's first sheet, by reference ("A1"). Fails when the
+        /// body holds anything after the workbook (its zip ends with the end-of-directory record).
+        /// </summary>
         public Dictionary<string, string> Workbook()
         {
+            int end = Body.Length - 22;
+            while (end >= 0 && !(Body[end] == 'P' && Body[end + 1] == 'K' && Body[end + 2] == 5 && Body[end + 3] == 6)) end--;
+            Xunit.Assert.True(end >= 0 && end + 22 + BitConverter.ToUInt16(Body, end + 20) == Body.Length, "the download holds more than the workbook");
             using var zip = new ZipArchive(new MemoryStream(Body));
             var shared = new List<string>();
             var sst = zip.GetEntry("xl/sharedStrings.xml");
